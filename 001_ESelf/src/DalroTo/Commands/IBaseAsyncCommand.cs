@@ -1,0 +1,15 @@
+using System;
+using System.Threading.Tasks;
+using System.Windows.Input;
+
+namespace DalroTo.Commands
+{
+    /// <summary>
+    /// A command whose execution can be awaited, with manual re-raising of CanExecuteChanged.
+    /// </summary>
+    public interface IBaseAsyncCommand : ICommand
+    {
+        public Task ExecuteAsync(object parameter = null);
+        public void RaiseCanExecuteChanged(EventArgs parameter = null);
+    }
+}

@@ -1,0 +1,11 @@
+namespace DalroTo.Models
+{
+    /// <summary>
+    /// The kinds of report that appear in history.
+    /// </summary>
+    public enum ReportType
+    {
+        Shopping,
+        Newsletter
+    }
+}

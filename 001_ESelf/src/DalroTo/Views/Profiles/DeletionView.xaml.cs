@@ -1,0 +1,28 @@
+namespace DalroTo.Views.Profiles
+{
+    using DalroTo.ViewModels.Profiles;
+    using DalroTo.Views.Base;
+    using DalroTo.Models;
+    using Xamarin.Forms;
+    using Xamarin.Forms.Xaml;
+
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DeletionView : ViewWithMenu
+    {
+        /// <summary>
+        /// Sets no binding context, so both buttons stay unbound.
+        /// </summary>
+        public DeletionView()
+	    {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Chaining to this() loads the XAML before the buttons' bindings get their context.
+        /// </summary>
+        public DeletionView(UserProfile profile) : this()
+        {
+            BindingContext = new DeletionViewModel(this, profile);
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using ESelf.Models;
+using ESelf.ViewModels.Request;
+using ESelf.Views.Base;
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ESelf.Views.Request
+{
+    [XamlFilePath("Views\\Request\\NewsletterAcceptanceView.xaml"), XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class NewsletterAcceptanceView : ViewWithMenu
+    {
+        private readonly NewsletterAcceptanceViewModel _vm;
+        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private ScrollView scrollView;
+
+        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private PinEntry FirstChar;
+        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private PinEntry SecondChar;
+        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private PinEntry ThirdChar;
+        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private PinEntry FourthChar;
+
+        public NewsletterAcceptanceView()
+            => InitializeComponent();
+
+        public NewsletterAcceptanceView(NewsletterTransactionRequestForMobileDTO dto) : this()
+        {
+            BindingContext = _vm = new NewsletterAcceptanceViewModel(this, dto);
+            _vm.PinViewModel.PropertyChanged += OnPinPropertyChanged;
+        }
+
+        private async void OnPinPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "Cleaned")
+            {
+                FirstChar.Focus();
+                Point point = ScreenCoords.GetScreenCoords(FirstChar);
+                await Task.Delay(150);
+                await scrollView.ScrollToAsync(point.X, point.Y, true);
+            }
+        }
+
+        private void Appearing(object sender, EventArgs e)
+        {
+            App.Current.HeaderTextVisibleController.Visible = false;
+            _vm.LoadFirstUserProfileCommand.Execute(null);
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using ESelf.Models;
+using ESelf.ViewModels.Request;
+using ESelf.Views.Base;
+using System.Runtime.CompilerServices;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using RequestForAccessPageModel = ESelf.ViewModels.Request.ShoppingConfirmationViewModel;
+
+namespace ESelf.Views.Request
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ShoppingConfirmationView : ViewWithMenu
+    {
+        public ShoppingConfirmationView()
+        {
+            // Header text is hidden before InitializeComponent, so the flag is already off when
+            // this page's XAML is built; both constructors pass through here.
+            App.Current.HeaderTextVisibleController.Visible = false;
+            InitializeComponent();
+
+        }
+
+        public ShoppingConfirmationView(ShoppingProfileAndDtoModel dto) : this()
+        {
+            // The page passes itself to the view model alongside the shared-data model.
+            BindingContext = new RequestForAccessPageModel(this, dto);
+        }
+    }
+}
