@@ -13,7 +13,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ESelf
 {
-    [XamlFilePath("App.xaml")]
     public partial class App : Application
     {
         /// <summary>

@@ -1,7 +1,6 @@
 using ESelf.Models;
 using ESelf.ViewModels.Base;
 using ESelf.Views;
-using Rg.Plugins.Popup.Extensions;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -9,7 +8,6 @@ using Xamarin.Forms.Xaml;
 namespace ESelf
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("MainPage.xaml")]
     public partial class MainPage : ContentPage
     {
         private WeakReference<IBackButton> _actualBackHolder;

@@ -3,7 +3,7 @@ using System.Linq;
 using Xamarin.CommunityToolkit.Behaviors;
 using Xamarin.Forms;
 
-namespace DalroTo.Behaviours
+namespace ESelf.Behaviours
 {
     /// <summary>
     /// Attached property: when a focused Entry is emptied, focus moves to PreviousElement, with the

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 
-namespace DalroTo.Commands
+namespace ESelf.Commands
 {
     /// <summary>
     /// A command whose execution can be awaited, with manual re-raising of CanExecuteChanged.

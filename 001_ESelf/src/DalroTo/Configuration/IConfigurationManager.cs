@@ -1,4 +1,4 @@
-namespace DalroTo.Configuration
+namespace ESelf.Configuration
 {
     /// <summary>
     /// Service endpoints and the App Center key supplied by configuration.

@@ -1,4 +1,4 @@
-namespace DalroTo.Configuration
+namespace ESelf.Configuration
 {
     /// <summary>
     /// Key names under which personal data items are stored.

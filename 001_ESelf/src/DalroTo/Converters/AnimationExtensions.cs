@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
-namespace DalroTo.Converters
+namespace ESelf.Converters
 {
     public static class AnimationExtensions
     {

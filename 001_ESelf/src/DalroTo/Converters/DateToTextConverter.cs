@@ -3,7 +3,7 @@ using System.Globalization;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
-namespace DalroTo.Converters
+namespace ESelf.Converters
 {
     /// <summary>
     /// Formats a DateTime as Polish date text, optionally with the time.

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Linq;
 using Xamarin.Forms;
 
-namespace DalroTo.Converters
+namespace ESelf.Converters
 {
     /// <summary>
     /// True only when the value is a non-empty collection of strings; null or any other type gives

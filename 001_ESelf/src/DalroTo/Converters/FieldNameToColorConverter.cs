@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using Xamarin.Forms;
 
-namespace DalroTo.Converters
+namespace ESelf.Converters
 {
     /// <summary>
     /// Maps a field key to its colour from FieldNames.ColorFields.

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using DalroTo.Models;
+using ESelf.Models;
 using Xamarin.Forms;
 
-namespace DalroTo.Converters
+namespace ESelf.Converters
 {
     /// <summary>
     /// Field keys use HTML autocomplete tokens; the label and colour dictionaries below must hold

@@ -1,9 +1,9 @@
 using System;
 using System.Globalization;
-using DalroTo.Models;
+using ESelf.Models;
 using Xamarin.Forms;
 
-namespace DalroTo.Converters
+namespace ESelf.Converters
 {
     /// <summary>
     /// True for shopping reports, false for every other report type, null for non-Report values.

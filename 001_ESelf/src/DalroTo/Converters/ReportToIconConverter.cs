@@ -1,10 +1,10 @@
 using System;
 using System.Globalization;
-using DalroTo.Models;
+using ESelf.Models;
 using FFImageLoading.Svg.Forms;
 using Xamarin.Forms;
 
-namespace DalroTo.Converters
+namespace ESelf.Converters
 {
     /// <summary>
     /// Picks the SVG icon file for a report: the cart for shopping, and the mail icon for every

@@ -1,9 +1,9 @@
 using System;
 using System.Globalization;
-using DalroTo.Models;
+using ESelf.Models;
 using Xamarin.Forms;
 
-namespace DalroTo.Converters
+namespace ESelf.Converters
 {
     /// <summary>
     /// Picks the upper-case Polish report heading: shopping, otherwise newsletter mailing.

@@ -1,7 +1,7 @@
-using DalroTo.Models;
+using ESelf.Models;
 using Xamarin.Forms;
 
-namespace DalroTo.Converters
+namespace ESelf.Converters
 {
     /// <summary>
     /// Chooses between showing an existing profile and a "create profile" item.

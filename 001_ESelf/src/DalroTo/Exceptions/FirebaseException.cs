@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace DalroTo.Exceptions
+namespace ESelf.Exceptions
 {
     /// <summary>
     /// Thrown for failures tied to Firebase; carries only a message and an optional inner

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace DalroTo.Exceptions
+namespace ESelf.Exceptions
 {
     /// <summary>
     /// Signals a rejected PIN; carries only a message and an optional inner exception, so callers

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace DalroTo.Models
+namespace ESelf.Models
 {
     /// <summary>
     /// A transaction request from a shop; only SelectedProfileId is writable.

@@ -1,4 +1,4 @@
-namespace DalroTo.Models
+namespace ESelf.Models
 {
     /// <summary>
     /// The kinds of report that appear in history.

@@ -1,10 +1,10 @@
-using DalroTo.Exceptions;
-using DalroTo.Models;
+using ESelf.Exceptions;
+using ESelf.Models;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
-namespace DalroTo.Services
+namespace ESelf.Services
 {
     /// <summary>
     /// The Firebase authentication and user-profile operations the app uses.

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
 
-namespace DalroTo.Views
+namespace ESelf.Views
 {
     /// <summary>
     /// One digit cell in a PIN row; entering a digit moves focus to NextElement and runs

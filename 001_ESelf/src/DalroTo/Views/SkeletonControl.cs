@@ -2,7 +2,7 @@ using Xamarin.Forms;
 using System;
 using Xamarin.CommunityToolkit.Effects;
 
-namespace DalroTo.Views
+namespace ESelf.Views
 {
     /// <summary>
     /// Grey rounded bar used as a loading placeholder that pulses while content loads.

@@ -26,7 +26,7 @@ namespace ESelf.Views
         {
             // Any change notice for WrongSMSCode sends focus back to the first digit box for
             // retyping.
-            if(e.PropertyName == nameof(_vm.WrongSMSCode))
+            if(e.PropertyName == PhoneVerificationViewModel.WrongSmsProperty)
             {
                 this.FirstChar.Focus();
             }

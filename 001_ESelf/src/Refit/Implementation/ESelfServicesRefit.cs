@@ -294,6 +294,8 @@ namespace Refit.Implementation
 }
 namespace ESelfRefitInternalGenerated
 {
+    using System;
+
     /// <summary>
     /// The attribute can be placed on almost any member kind, so linker-preserve markers can sit on
     /// any of them.

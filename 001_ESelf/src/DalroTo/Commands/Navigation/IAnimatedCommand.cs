@@ -2,7 +2,7 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
-namespace DalroTo.Commands.Navigation
+namespace ESelf.Commands.Navigation
 {
     /// <summary>
     /// Target must have a parameterless constructor, so a view can be created when no factory is

@@ -1,6 +1,6 @@
-using DalroTo.Models;
-using DalroTo.Services;
-using DalroTo.ViewModels.Base;
+using ESelf.Models;
+using ESelf.Services;
+using ESelf.ViewModels.Base;
 using Microsoft.AppCenter.Crashes;
 using System;
 using System.ComponentModel;
@@ -9,7 +9,7 @@ using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
-namespace DalroTo.Commands.Profile
+namespace ESelf.Commands.Profile
 {
     /// <summary>
     /// Creates a new profile from the bound UserProfile; availability follows the profile's

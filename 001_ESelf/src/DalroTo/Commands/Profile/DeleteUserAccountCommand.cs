@@ -1,16 +1,16 @@
-using DalroTo.Exceptions;
-using DalroTo.Models;
-using DalroTo.Services;
-using DalroTo.ViewModels.Base;
+using ESelf.Exceptions;
+using ESelf.Models;
+using ESelf.Services;
+using ESelf.ViewModels.Base;
 using Microsoft.AppCenter.Crashes;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using DalroTo.ViewModels.Request;
+using ESelf.ViewModels.Request;
 using System;
-using DalroTo.Configuration;
+using ESelf.Configuration;
 using System.ComponentModel;
 
-namespace DalroTo.Commands.Profile
+namespace ESelf.Commands.Profile
 {
     /// <summary>
     /// Deletes the account remotely, then the native profile, then clears app state, in that order.

@@ -1,12 +1,12 @@
-using DalroTo.Models;
-using DalroTo.Services;
-using DalroTo.ViewModels.Base;
+using ESelf.Models;
+using ESelf.Services;
+using ESelf.ViewModels.Base;
 using Microsoft.AppCenter.Crashes;
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
 
-namespace DalroTo.Commands.Profile
+namespace ESelf.Commands.Profile
 {
     /// <summary>
     /// Deletes the bound profile; enabled only while the profile has a non-empty name.

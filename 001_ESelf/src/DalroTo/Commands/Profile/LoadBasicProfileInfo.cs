@@ -1,6 +1,6 @@
-using DalroTo.Models;
-using DalroTo.Services;
-using DalroTo.ViewModels.Base;
+using ESelf.Models;
+using ESelf.Services;
+using ESelf.ViewModels.Base;
 using Microsoft.AppCenter.Crashes;
 using System;
 using System.Collections.Generic;
@@ -9,7 +9,7 @@ using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using System.Threading.Tasks;
 
-namespace DalroTo.Commands.Profile
+namespace ESelf.Commands.Profile
 {
     /// <summary>
     /// Copies name and phone from the first stored profile into the bound profile, acting as its

@@ -1,8 +1,8 @@
-using DalroTo.Configuration;
-using DalroTo.Exceptions;
-using DalroTo.Models;
-using DalroTo.Services;
-using DalroTo.ViewModels.Request;
+using ESelf.Configuration;
+using ESelf.Exceptions;
+using ESelf.Models;
+using ESelf.Services;
+using ESelf.ViewModels.Request;
 using Microsoft.AppCenter.Crashes;
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ using System.Reactive.Threading.Tasks;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 
-namespace DalroTo.Commands.Profile
+namespace ESelf.Commands.Profile
 {
     /// <summary>
     /// Picks the profile to use for a transaction request: the explicitly selected one, else the

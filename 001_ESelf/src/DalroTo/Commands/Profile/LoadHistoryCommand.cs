@@ -1,6 +1,6 @@
-using DalroTo.Models;
-using DalroTo.Services;
-using DalroTo.ViewModels.Base;
+using ESelf.Models;
+using ESelf.Services;
+using ESelf.ViewModels.Base;
 using Microsoft.AppCenter.Crashes;
 using System;
 using System.Collections.Generic;
@@ -9,7 +9,7 @@ using Xamarin.CommunityToolkit.Helpers;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 
-namespace DalroTo.Commands.Profile
+namespace ESelf.Commands.Profile
 {
     /// <summary>
     /// Loads report history into a caller-owned collection and raises ReportsLoaded once the

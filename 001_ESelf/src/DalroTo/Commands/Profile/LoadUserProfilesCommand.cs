@@ -1,6 +1,6 @@
-using DalroTo.Models;
-using DalroTo.Services;
-using DalroTo.ViewModels.Request;
+using ESelf.Models;
+using ESelf.Services;
+using ESelf.ViewModels.Request;
 using Microsoft.AppCenter.Crashes;
 using System;
 using System.Threading.Tasks;
@@ -9,7 +9,7 @@ using Xamarin.CommunityToolkit.UI.Views;
 using System.Linq;
 using Xamarin.Essentials;
 
-namespace DalroTo.Commands.Profile
+namespace ESelf.Commands.Profile
 {
     /// <summary>
     /// Reloads the profiles into the view model's list and restores the selection from the "last

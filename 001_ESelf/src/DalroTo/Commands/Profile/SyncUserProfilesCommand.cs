@@ -1,9 +1,9 @@
-using DalroTo.Services;
+using ESelf.Services;
 using Microsoft.AppCenter.Crashes;
 using System;
 using System.Threading.Tasks;
 
-namespace DalroTo.Commands.Profile
+namespace ESelf.Commands.Profile
 {
     /// <summary>
     /// Fetches profiles for their side effect on the service and discards the result; failures are

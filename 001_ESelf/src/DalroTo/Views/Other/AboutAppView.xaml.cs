@@ -1,10 +1,9 @@
 using Acr.UserDialogs;
-using DalroTo.Utils.Extensions;
-using DalroTo.Views.Base;
+using ESelf.Views.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace DalroTo.Views.Other
+namespace ESelf.Views.Other
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AboutAppView : ViewWithMenu
@@ -20,7 +19,7 @@ namespace DalroTo.Views.Other
             App.Current.HeaderTextVisibleController.Visible = false;
             // Compiled XAML bindings require this exact type, because x:DataType is
             // AboutAppViewModel; it also receives the page itself.
-            this.BindingContext = new DalroTo.ViewModels.Other.AboutAppViewModel(this);
+            this.BindingContext = new ESelf.ViewModels.Other.AboutAppViewModel(this);
         }
     }
 }

@@ -1,11 +1,11 @@
-using DalroTo.ViewModels.Other;
+using ESelf.ViewModels.Other;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace DalroTo.Views.Other
+namespace ESelf.Views.Other
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class DeleteAccountView : DalroTo.Views.Base.ViewWithMenu
+    public partial class DeleteAccountView : ESelf.Views.Base.ViewWithMenu
     {
         /// <summary>
         /// Warning screen for account deletion.

@@ -1,8 +1,8 @@
-namespace DalroTo.Views.Profiles
+namespace ESelf.Views.Profiles
 {
-    using DalroTo.ViewModels.Profiles;
-    using DalroTo.Views.Base;
-    using DalroTo.Models;
+    using ESelf.ViewModels.Profiles;
+    using ESelf.Views.Base;
+    using ESelf.Models;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 

@@ -1,4 +1,4 @@
-using DalroTo.ViewModels.Profiles;
+using ESelf.ViewModels.Profiles;
 using Rg.Plugins.Popup.Contracts;
 using Rg.Plugins.Popup.Pages;
 using System.Reactive.Linq;
@@ -6,9 +6,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
 
-namespace DalroTo.Views.Profiles
+namespace ESelf.Views.Profiles
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ListView : Base.ViewWithMenu
     {
         /// <summary>
@@ -30,6 +29,32 @@ namespace DalroTo.Views.Profiles
                     Color = (Color)Application.Current.Resources["PrimaryColor"]
                 }
             });
+        }
+
+        /// <summary>
+        /// Loaders of the carousel's data templates: parentValues and root are set by
+        /// InitializeComponent, LoadDataTemplate builds one item view.
+        /// </summary>
+        private sealed partial class UserProfileTemplateLoader
+        {
+            internal object[] parentValues;
+            internal ListView root;
+        }
+
+        private sealed class CreateProfileTemplateLoader
+        {
+            internal object[] parentValues;
+            internal ListView root;
+
+            internal object LoadDataTemplate() => new CreateProfileCard();
+        }
+
+        private sealed class IndicatorTemplateLoader
+        {
+            internal object[] parentValues;
+            internal ListView root;
+
+            internal object LoadDataTemplate() => root.CreateMarkerTemplate().CreateContent();
         }
     }
 }

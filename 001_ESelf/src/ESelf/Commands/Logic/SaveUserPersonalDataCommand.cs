@@ -1,4 +1,3 @@
-using ESelf.Common;
 using ESelf.ViewModels.Base;
 using ESelf.ViewModels.Onboarding;
 using System;

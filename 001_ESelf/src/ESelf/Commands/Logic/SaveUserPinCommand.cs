@@ -4,7 +4,6 @@ using ESelf.ViewModels.Onboarding;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using ESelf.Common;
 using ESelf.Converters;
 using Xamarin.Essentials;
 

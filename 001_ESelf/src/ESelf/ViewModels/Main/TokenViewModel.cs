@@ -8,7 +8,6 @@ using Acr.UserDialogs;
 using ESelf.ViewModels.Main;
 using ESelf.Services;
 using ESelf.Models;
-using Xamarin.CommunityToolkit.ObjectModel;
 
 namespace ESelf.ViewModels.Main
 {

@@ -6,7 +6,6 @@ using ESelf.Models;
 using ESelf.Services;
 using ESelf.ViewModels.Base;
 using ESelf.Views.Onboarding;
-using Xamarin.CommunityToolkit.ObjectModel;
 
 namespace ESelf.ViewModels.Onboarding
 {

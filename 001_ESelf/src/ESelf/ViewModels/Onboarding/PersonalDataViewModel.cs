@@ -1,6 +1,5 @@
 using ESelf.Models;
 using ESelf.Validators.Base;
-using Xamarin.CommunityToolkit.ObjectModel;
 using ESelf.Validators.Rules;
 using ESelf.ViewModels.Base;
 

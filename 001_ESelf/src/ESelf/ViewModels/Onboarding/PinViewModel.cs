@@ -3,7 +3,6 @@ using ESelf.Models;
 using ESelf.Validators.Base;
 using ESelf.Validators.Rules;
 using ESelf.ViewModels.Base;
-using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.CommunityToolkit.UI.Views;
 using System.Linq;
 

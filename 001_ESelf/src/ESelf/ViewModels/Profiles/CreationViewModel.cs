@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using System.Windows.Input;
 using ESelf.Commands;
-using ESelf.Commands.ExecutionStates.PerCommand.Multiple;
 using ESelf.Commands.Navigation;
 using ESelf.Commands.Profile;
 using ESelf.Models;

@@ -1,6 +1,5 @@
 using System.Windows.Input;
 using ESelf.Commands;
-using ESelf.Commands.ExecutionStates.PerCommand.Multiple;
 using ESelf.Commands.Navigation;
 using ESelf.Commands.Profile;
 using ESelf.Models;

@@ -1,6 +1,5 @@
 using System.Windows.Input;
 using ESelf.Commands;
-using ESelf.Commands.ExecutionStates.PerCommand.Web;
 using ESelf.Commands.Logic;
 using ESelf.Commands.Navigation;
 using ESelf.Commands.Profile;
@@ -10,7 +9,6 @@ using ESelf.Services.Factory;
 using ESelf.ViewModels.Base;
 using ESelf.ViewModels.Onboarding;
 using ESelf.Views.Main;
-using ESelf.Views.Shopping;
 using Xamarin.Forms;
 
 namespace ESelf.ViewModels.Request

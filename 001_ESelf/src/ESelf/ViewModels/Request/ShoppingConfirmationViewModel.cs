@@ -4,7 +4,6 @@ using ESelf.Commands.Navigation;
 using ESelf.Models;
 using ESelf.ViewModels.Base;
 using ESelf.Views.Main;
-using ESelf.Views.Shopping;
 using Xamarin.Forms;
 
 namespace ESelf.ViewModels.Request

@@ -1,5 +1,6 @@
 using System;
 using ESelf.ViewModels.Main;
+using ESelf.Views.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -14,5 +14,14 @@ namespace ESelf.Views.Onboarding
             BindingContext = new OnboardingPinCreationViewModel(this);
             InitializeComponent();
         }
+
+        /// <summary>
+        /// Handler for the LifecycleEffect Loaded event declared in the XAML; it must keep this
+        /// signature.
+        /// </summary>
+        void Appearing(object sender, System.EventArgs e)
+        {
+
+        }
     }
 }

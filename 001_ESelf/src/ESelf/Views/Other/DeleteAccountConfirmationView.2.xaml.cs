@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ESelf.Views.Other
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DeleteAccountConfirmationView : ViewWithMenu
     {
         private static readonly Color SecondaryTextColor = Color.FromHex("#01366A");

@@ -14,7 +14,6 @@ namespace ESelf.Views.Profiles
     using Xamarin.Forms.PancakeView;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ListView : Base.ViewWithMenu
     {
         /// <summary>

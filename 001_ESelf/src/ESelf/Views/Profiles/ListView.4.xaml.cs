@@ -11,7 +11,7 @@ namespace ESelf.Views.Profiles
 {
     public partial class ListView : ViewWithMenu
     {
-        private sealed partial class ProfileCardTemplate
+        private sealed partial class UserProfileTemplateLoader
         {
             static readonly Color GreenMarker = Color.FromRgb(1, 171, 90);
             static readonly Color OrangeMarker = Color.FromRgb(236, 156, 2);

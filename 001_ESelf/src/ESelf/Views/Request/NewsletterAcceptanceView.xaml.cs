@@ -2,7 +2,6 @@ using ESelf.Models;
 using ESelf.ViewModels.Request;
 using ESelf.Views.Base;
 using System;
-using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -10,22 +9,10 @@ using Xamarin.Forms.Xaml;
 
 namespace ESelf.Views.Request
 {
-    [XamlFilePath("Views\\Request\\NewsletterAcceptanceView.xaml"), XamlCompilation(XamlCompilationOptions.Compile)]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewsletterAcceptanceView : ViewWithMenu
     {
         private readonly NewsletterAcceptanceViewModel _vm;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private ScrollView scrollView;
-
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private PinEntry FirstChar;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private PinEntry SecondChar;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private PinEntry ThirdChar;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private PinEntry FourthChar;
-
         public NewsletterAcceptanceView()
             => InitializeComponent();
 

@@ -6,8 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ESelf.Views.Request
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views\\Request\\Profiles\\ProfileSelectionView.xaml")]
     public partial class ProfileSelectionView : ContentView
     {
         private static Binding ProfileNameBinding() => new Binding(nameof(UserProfile.ProfileName));

@@ -16,7 +16,9 @@ namespace ESelf.Views.Request
         public ProfileSelectionView()
         {
             App.Current.HeaderTextVisibleController.Visible = false;
+            Resources.Add("listViewEntryTemplate", new DataTemplate(CreateAddProfileTemplate));
             InitializeComponent();
+            indicatorView.IndicatorTemplate = CreateIndicatorTemplate();
         }
 
         public ProfileSelectionView(Models.ITransactionRequestDTO idto) : this()

@@ -5,7 +5,6 @@ using ESelf.Views.Base;
 
 namespace ESelf.Views.Request
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ShoppingAcceptanceView : ViewWithMenu
     {
         /// <summary>

@@ -5,12 +5,13 @@ using System.Threading.Tasks;
 using System.ComponentModel;
 
 using ESelf.Models;
-using ESelf.Repository;
 using ESelf.ViewModels.Request;
-using ESelf.ViewModels.Request.Payment;
 
 namespace ESelf.Views.Request
 {
+    /// <summary>
+    /// Page view for shopping acceptance, takes parameter of type [<see cref="ShoppingAcceptanceViewModel"/>]
+    /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ShoppingAcceptanceView : Base.ViewWithMenu
     {

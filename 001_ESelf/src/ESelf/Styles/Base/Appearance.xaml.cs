@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ESelf.Styles.Base
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Appearance : ResourceDictionary
+    {
+        public Appearance()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ESelf.Validators.Base
+{
+    public interface IValidationMessage
+    {
+        string ValidationMessage { get; }
+    }
+}

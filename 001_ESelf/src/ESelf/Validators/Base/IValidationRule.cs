@@ -1,0 +1,7 @@
+namespace ESelf.Validators.Base
+{
+    public interface IValidationRule<T>
+    {
+        bool Check(T value);
+    }
+}
