@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using ESelf.Models;
 using Xamarin.Essentials;
@@ -9,10 +7,7 @@ namespace ESelf.Tests
 {
     public class ProfileRulesTests
     {
-        static ProfileRulesTests()
-        {
-            Environment.SetEnvironmentVariable("ESELF_DATA", Path.Combine(Path.GetTempPath(), "eself-tests-" + Guid.NewGuid()));
-        }
+        public ProfileRulesTests() => Phone.Start();
 
         [Fact]
         public void NewProfileNeedsNameFirstNameAndMail()

@@ -1,0 +1,132 @@
+// Stand-in for the Android head's native bridge. Keyboard and background calls do nothing
+// visible. Its Firebase half is a plain phone sign-in stand-in: a verification request prints the
+// SMS (the phone's inbox), the code signs the number in, and the id token it gives is the
+// user's id, which the backend stand-in takes as the user. Users are kept in a JSON file beside
+// the preferences, so a restart still knows them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text.Json;
+using System.Threading.Tasks;
+using ESelf.Droid;
+using ESelf.Exceptions;
+using ESelf.Models;
+using ESelf.Services;
+using PhoneNumbers;
+
+namespace ESelf.Host
+{
+    public class NativeBridge : INativeBridge
+    {
+        private readonly string _path;
+        private readonly State _state;
+        private (string Phone, string Code, string VerificationId)? _pending;
+
+        public NativeBridge()
+        {
+            var folder = Environment.GetEnvironmentVariable("ESELF_DATA");
+            if (string.IsNullOrEmpty(folder))
+                folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".eself");
+            _path = Path.Combine(folder, "firebase.json");
+            _state = File.Exists(_path) ? JsonSerializer.Deserialize<State>(File.ReadAllText(_path)) : new State();
+        }
+
+        /// <summary>Where the SMS go; the console by default.</summary>
+        public Action<string> Inbox { get; set; } = Console.WriteLine;
+
+        public void HideKeyboard()
+        {
+        }
+
+        public void SetRegularBackground()
+        {
+        }
+
+        public void RequestVerifyPhoneNumber(string phoneNumber, Action<string> succes, Action<Exception> fail)
+        {
+            var util = PhoneNumberUtil.GetInstance();
+            bool valid;
+            try
+            {
+                valid = util.IsValidNumber(util.Parse(phoneNumber, null));
+            }
+            catch (NumberParseException)
+            {
+                valid = false;
+            }
+            if (!valid)
+            {
+                fail(new FirebaseException(FirebaseErrorTexts.ERROR_INVALID_PHONE_NUMBER));
+                return;
+            }
+            var code = RandomNumberGenerator.GetInt32(0, 1000000).ToString("D6");
+            _pending = (phoneNumber, code, Guid.NewGuid().ToString("N"));
+            Inbox($"SMS to {phoneNumber}: {code}");
+            succes(_pending.Value.VerificationId);
+        }
+
+        public Task<string> GetUserCredentials(string smsCode)
+        {
+            if (_pending == null)
+                throw new FirebaseException(FirebaseErrorTexts.ERROR_MISSING_VERIFICATION_ID);
+            if (smsCode != _pending.Value.Code)
+                throw new FirebaseException(FirebaseErrorTexts.ERROR_INVALID_VERIFICATION_CODE);
+            _state.SignedIn = UserId(_pending.Value.Phone);
+            if (!_state.Users.ContainsKey(_state.SignedIn))
+                _state.Users[_state.SignedIn] = new UserCredentials { Token = _state.SignedIn };
+            _pending = null;
+            Save();
+            return Task.FromResult(_state.SignedIn);
+        }
+
+        public void Logout()
+        {
+            _state.SignedIn = null;
+            Save();
+        }
+
+        public bool UserLoggedIn() => _state.SignedIn != null;
+
+        public UserCredentials GetUserProfile() =>
+            _state.SignedIn != null && _state.Users.TryGetValue(_state.SignedIn, out var user) ? user : null;
+
+        public Task WriteUserProfile(string fullName, string email)
+        {
+            if (_state.Users.Any(u => u.Key != _state.SignedIn && string.Equals(u.Value.Email, email, StringComparison.OrdinalIgnoreCase)))
+                throw new FirebaseException(FirebaseErrorTexts.ERROR_EMAIL_ALREADY_IN_USE);
+            var user = GetUserProfile() ?? throw new FirebaseException(FirebaseErrorTexts.ERROR_REQUIRES_RECENT_LOGIN);
+            user.FullName = fullName;
+            user.Email = email;
+            Save();
+            return Task.CompletedTask;
+        }
+
+        public Task DeleteProfile()
+        {
+            if (_state.SignedIn == null)
+                throw new FirebaseException(FirebaseErrorTexts.ERROR_REQUIRES_RECENT_LOGIN);
+            _state.Users.Remove(_state.SignedIn);
+            _state.SignedIn = null;
+            Save();
+            return Task.CompletedTask;
+        }
+
+        public Task<string> GetToken() => Task.FromResult(_state.SignedIn);
+
+        private static string UserId(string phoneNumber) => "user" + new string(phoneNumber.Where(char.IsDigit).ToArray());
+
+        private void Save()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(_path));
+            File.WriteAllText(_path, JsonSerializer.Serialize(_state));
+        }
+
+        private sealed class State
+        {
+            public string SignedIn { get; set; }
+            public Dictionary<string, UserCredentials> Users { get; set; } = new Dictionary<string, UserCredentials>();
+        }
+    }
+}

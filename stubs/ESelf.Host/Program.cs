@@ -1,0 +1,83 @@
+// The phone stand-in: creates the app with the bridge stand-in, sends start, prints the screen as
+// text whenever it changes, and reads the user's lines (see README).
+using System;
+using System.Threading;
+
+namespace ESelf.Host
+{
+    public static class Program
+    {
+        public static int Main()
+        {
+            var platform = PlatformServices.Init();
+            var screen = new Screen(platform);
+            var bridge = new NativeBridge();
+            new Thread(() => ReadCommands(platform, screen)) { IsBackground = true }.Start();
+            platform.Run(() => new App(bridge).SendStart());
+            return 0;
+        }
+
+        private static void ReadCommands(PlatformServices platform, Screen screen)
+        {
+            Thread.Sleep(500);
+            var last = screen.Render();
+            Console.Write(last);
+            Console.Out.Flush();
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                var parts = line.Trim().Split(' ', 2);
+                var argument = parts.Length > 1 ? parts[1] : string.Empty;
+                bool done = true;
+                switch (parts[0])
+                {
+                    case "tap":
+                        done = screen.Tap(argument);
+                        break;
+                    case "type":
+                        var typed = argument.Split(' ', 2);
+                        done = int.TryParse(typed[0], out var number) && screen.Type(number, typed.Length > 1 ? typed[1] : string.Empty);
+                        break;
+                    case "back":
+                        if (!screen.Back())
+                        {
+                            Console.WriteLine("(app closed)");
+                            platform.Quit();
+                            return;
+                        }
+                        break;
+                    case "ok":
+                    case "cancel":
+                        done = screen.Answer(parts[0] == "ok");
+                        break;
+                    case "sleep":
+                        screen.Sleep();
+                        break;
+                    case "resume":
+                        screen.Resume();
+                        break;
+                    case "wait":
+                        done = screen.WaitFor(argument) != null;
+                        break;
+                    case "quit":
+                        platform.Quit();
+                        return;
+                    case "":
+                        break;
+                    default:
+                        done = false;
+                        break;
+                }
+                if (!done)
+                    Console.WriteLine($"(nothing to do for: {line})");
+                Thread.Sleep(300);
+                var now = screen.Render();
+                Console.WriteLine("=====");
+                Console.Write(now);
+                Console.Out.Flush();
+                last = now;
+            }
+            platform.Quit();
+        }
+    }
+}

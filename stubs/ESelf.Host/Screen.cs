@@ -1,0 +1,214 @@
+// Part of the phone stand-in: the screen as text, and the user's taps and typing. Every call
+// runs on the main thread and returns once the page has settled.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
+using FFImageLoading.Forms;
+using Rg.Plugins.Popup.Services;
+using Xamarin.CommunityToolkit.Effects;
+using Xamarin.Forms;
+
+namespace ESelf.Host
+{
+    public class Screen
+    {
+        private readonly PlatformServices _platform;
+        private List<InputView> _entries = new List<InputView>();
+        private List<Element> _tappables = new List<Element>();
+
+        public Screen(PlatformServices platform)
+        {
+            _platform = platform;
+        }
+
+        private static UserDialogsImplementation Dialogs => (UserDialogsImplementation)UserDialogs.Instance;
+
+        /// <summary>Runs work on the main thread and waits for it and the work it queued.</summary>
+        public T OnMain<T>(Func<T> work)
+        {
+            var done = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+            _platform.BeginInvokeOnMainThread(() =>
+            {
+                try { done.SetResult(work()); }
+                catch (Exception exception) { done.SetException(exception); }
+            });
+            var result = done.Task.GetAwaiter().GetResult();
+            var settled = new ManualResetEventSlim();
+            _platform.BeginInvokeOnMainThread(settled.Set);
+            settled.Wait();
+            return result;
+        }
+
+        public string Render() => OnMain(RenderNow);
+
+        private string RenderNow()
+        {
+            var text = new StringBuilder();
+            _entries = new List<InputView>();
+            _tappables = new List<Element>();
+            foreach (var root in ScreenTree.Roots())
+            {
+                if (root is Rg.Plugins.Popup.Pages.PopupPage)
+                    text.AppendLine("--- popup ---");
+                foreach (var element in ScreenTree.Walk(new[] { root }, visibleOnly: true))
+                    Describe(element, text);
+            }
+            foreach (var dialog in Dialogs.Dialogs)
+                text.AppendLine($"*** {dialog.Message} [{(dialog.CanCancel ? "ok/cancel" : "ok")}]");
+            if (Dialogs.LoadingTitle != null)
+                text.AppendLine($"... {Dialogs.LoadingTitle}");
+            if (Dialogs.LastToast != null)
+                text.AppendLine($"~~ {Dialogs.LastToast}");
+            return text.ToString();
+        }
+
+        private void Describe(Element element, StringBuilder text)
+        {
+            string tap = null;
+            if (TouchEffect.GetCommand(element) != null || element is Button || (element as View)?.GestureRecognizers.Count > 0 || IsSelectableItem(element))
+            {
+                _tappables.Add(element);
+                tap = "#" + _tappables.Count;
+            }
+            switch (element)
+            {
+                case Button button:
+                    text.AppendLine($"[{tap} {button.Text}]{(button.IsEnabled && (button.Command?.CanExecute(button.CommandParameter) ?? true) ? "" : " (disabled)")}");
+                    break;
+                case Entry entry:
+                    _entries.Add(entry);
+                    text.AppendLine($"<{_entries.Count}> {entry.Placeholder}: {entry.Text}");
+                    break;
+                case SearchBar search:
+                    _entries.Add(search);
+                    text.AppendLine($"<{_entries.Count}> {search.Placeholder}: {search.Text}");
+                    break;
+                case Label label when !string.IsNullOrWhiteSpace(LabelText(label)):
+                    text.AppendLine(tap == null ? LabelText(label) : $"{LabelText(label)} ({tap})");
+                    break;
+                case CachedImage image when tap != null:
+                    text.AppendLine($"({tap} {ImageName(image.Source)})");
+                    break;
+                case Image image when tap != null:
+                    text.AppendLine($"({tap} {ImageName(image.Source)})");
+                    break;
+                default:
+                    if (tap != null && !ScreenTree.Walk(ScreenTree.Children(element)).Any(IsShown))
+                        text.AppendLine($"({tap})");
+                    else if (tap != null)
+                        text.AppendLine($"{tap}:");
+                    break;
+            }
+        }
+
+        private static bool IsSelectableItem(Element element) =>
+            element.Parent is SelectableItemsView items && items.SelectionMode != SelectionMode.None;
+
+        private static bool IsShown(Element element) =>
+            element is Button || element is Entry || element is Label label && !string.IsNullOrWhiteSpace(LabelText(label)) ||
+            element is CachedImage || element is Image;
+
+        private static string LabelText(Label label)
+        {
+            var text = label.FormattedText?.ToString() ?? label.Text ?? string.Empty;
+            if (label.TextType == TextType.Html)
+                text = Regex.Replace(Regex.Replace(text, "<br\\s*/?>", " "), "<[^>]+>", string.Empty);
+            return Regex.Replace(text, "\\s+", " ").Trim();
+        }
+
+        private static string ImageName(ImageSource source) =>
+            source is FileImageSource file ? System.IO.Path.GetFileNameWithoutExtension(file.File) :
+            source is UriImageSource uri ? uri.Uri.ToString() : "image";
+
+        /// <summary>Taps #N, or the first button or tappable text that reads TEXT.</summary>
+        public bool Tap(string what) => OnMain(() =>
+        {
+            RenderNow();
+            Element target;
+            if (what.StartsWith("#") && int.TryParse(what.Substring(1), out var number))
+                target = number >= 1 && number <= _tappables.Count ? _tappables[number - 1] : null;
+            else
+                target = _tappables.FirstOrDefault(e => (e as Button)?.Text?.Equals(what, StringComparison.OrdinalIgnoreCase) == true
+                    || (e is Label label && LabelText(label).Equals(what, StringComparison.OrdinalIgnoreCase)))
+                    ?? _tappables.FirstOrDefault(e => ScreenTree.Walk(ScreenTree.Children(e), true).OfType<Label>()
+                        .Any(l => LabelText(l).Equals(what, StringComparison.OrdinalIgnoreCase)));
+            return target != null && Fire(target);
+        });
+
+        private static bool Fire(Element target)
+        {
+            if (target is VisualElement visual && !visual.IsEnabled)
+                return false;
+            if (target is Button button)
+            {
+                ((IButtonController)button).SendClicked();
+                return true;
+            }
+            if (TouchEffect.Tap(target))
+                return true;
+            if (IsSelectableItem(target))
+            {
+                ((SelectableItemsView)target.Parent).SelectedItem = target.BindingContext;
+                return true;
+            }
+            foreach (var gesture in ((View)target).GestureRecognizers.OfType<TapGestureRecognizer>())
+                gesture.SendTapped((View)target);
+            return ((View)target).GestureRecognizers.Count > 0;
+        }
+
+        /// <summary>Types VALUE into entry N, as the keyboard does.</summary>
+        public bool Type(int number, string value) => OnMain(() =>
+        {
+            RenderNow();
+            if (number < 1 || number > _entries.Count)
+                return false;
+            var entry = _entries[number - 1];
+            entry.Focus();
+            entry.Text = value;
+            (entry as Entry)?.SendCompleted();
+            return true;
+        });
+
+        /// <summary>The back button; false when the app would close.</summary>
+        public bool Back() => OnMain(() =>
+        {
+            if (PopupNavigation.Instance.PopupStack.Count > 0)
+            {
+                PopupNavigation.Instance.PopAsync();
+                return true;
+            }
+            return Application.Current.MainPage.SendBackButtonPressed();
+        });
+
+        /// <summary>Answers the open dialog; false when there is none.</summary>
+        public bool Answer(bool ok) => OnMain(() =>
+        {
+            var dialog = Dialogs.Dialogs.LastOrDefault();
+            dialog?.Answer(ok || !dialog.CanCancel);
+            return dialog != null;
+        });
+
+        public void Sleep() => OnMain(() => { Application.Current.SendSleep(); return true; });
+
+        public void Resume() => OnMain(() => { Application.Current.SendResume(); return true; });
+
+        /// <summary>Waits until the screen shows TEXT; the screen then, or null after the timeout.</summary>
+        public string WaitFor(string what, int seconds = 20)
+        {
+            var until = DateTime.UtcNow.AddSeconds(seconds);
+            while (DateTime.UtcNow < until)
+            {
+                var screen = Render();
+                if (screen.Contains(what, StringComparison.OrdinalIgnoreCase))
+                    return screen;
+                Thread.Sleep(100);
+            }
+            return null;
+        }
+    }
+}
