@@ -1,6 +1,7 @@
 // The phone stand-in: creates the app with the bridge stand-in, sends start, prints the screen as
 // text whenever it changes, and reads the user's lines (see README).
 using System;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace ESelf.Host
@@ -19,10 +20,7 @@ namespace ESelf.Host
 
         private static void ReadCommands(PlatformServices platform, Screen screen)
         {
-            Thread.Sleep(500);
-            var last = screen.Render();
-            Console.Write(last);
-            Console.Out.Flush();
+            new Thread(() => PrintChanges(screen)) { IsBackground = true }.Start();
             string line;
             while ((line = Console.ReadLine()) != null)
             {
@@ -70,14 +68,27 @@ namespace ESelf.Host
                 }
                 if (!done)
                     Console.WriteLine($"(nothing to do for: {line})");
-                Thread.Sleep(300);
+            }
+            platform.Quit();
+        }
+
+        /// <summary>
+        /// Prints the screen whenever it changes, a countdown's ticking aside.
+        /// </summary>
+        private static void PrintChanges(Screen screen)
+        {
+            string last = null;
+            while (true)
+            {
+                Thread.Sleep(400);
                 var now = screen.Render();
+                if (Regex.Replace(now, "\\d\\d:\\d\\d", "") == Regex.Replace(last ?? "", "\\d\\d:\\d\\d", ""))
+                    continue;
                 Console.WriteLine("=====");
                 Console.Write(now);
                 Console.Out.Flush();
                 last = now;
             }
-            platform.Quit();
         }
     }
 }

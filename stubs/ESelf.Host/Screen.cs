@@ -98,8 +98,9 @@ namespace ESelf.Host
                     text.AppendLine($"({tap} {ImageName(image.Source)})");
                     break;
                 default:
-                    if (tap != null && !ScreenTree.Walk(ScreenTree.Children(element)).Any(IsShown))
-                        text.AppendLine($"({tap})");
+                    var inside = ScreenTree.Walk(ScreenTree.Children(element), true).ToList();
+                    if (tap != null && !inside.Any(IsText))
+                        text.AppendLine($"({tap} {string.Join(" ", inside.OfType<CachedImage>().Select(i => ImageName(i.Source)))})");
                     else if (tap != null)
                         text.AppendLine($"{tap}:");
                     break;
@@ -109,9 +110,8 @@ namespace ESelf.Host
         private static bool IsSelectableItem(Element element) =>
             element.Parent is SelectableItemsView items && items.SelectionMode != SelectionMode.None;
 
-        private static bool IsShown(Element element) =>
-            element is Button || element is Entry || element is Label label && !string.IsNullOrWhiteSpace(LabelText(label)) ||
-            element is CachedImage || element is Image;
+        private static bool IsText(Element element) =>
+            element is Button || element is InputView || element is Label label && !string.IsNullOrWhiteSpace(LabelText(label));
 
         private static string LabelText(Label label)
         {
@@ -125,7 +125,7 @@ namespace ESelf.Host
             source is FileImageSource file ? System.IO.Path.GetFileNameWithoutExtension(file.File) :
             source is UriImageSource uri ? uri.Uri.ToString() : "image";
 
-        /// <summary>Taps #N, or the first button or tappable text that reads TEXT.</summary>
+        /// <summary>Taps #N, or the first button, tappable text or image that reads TEXT.</summary>
         public bool Tap(string what) => OnMain(() =>
         {
             RenderNow();
@@ -135,8 +135,9 @@ namespace ESelf.Host
             else
                 target = _tappables.FirstOrDefault(e => (e as Button)?.Text?.Equals(what, StringComparison.OrdinalIgnoreCase) == true
                     || (e is Label label && LabelText(label).Equals(what, StringComparison.OrdinalIgnoreCase)))
-                    ?? _tappables.FirstOrDefault(e => ScreenTree.Walk(ScreenTree.Children(e), true).OfType<Label>()
-                        .Any(l => LabelText(l).Equals(what, StringComparison.OrdinalIgnoreCase)));
+                    ?? _tappables.FirstOrDefault(e => ScreenTree.Walk(new[] { e }, true)
+                        .Any(l => l is Label label && LabelText(label).Equals(what, StringComparison.OrdinalIgnoreCase)
+                            || l is CachedImage image && ImageName(image.Source) == what));
             return target != null && Fire(target);
         });
 

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net.Http;
+using System.Net.Http.Json;
+using System.Text.RegularExpressions;
 using System.Threading;
 using ESelf.Host;
 using Xamarin.Essentials;
@@ -10,19 +13,28 @@ using Xunit;
 namespace ESelf.Tests
 {
     /// <summary>
-    /// The app started as the phone stand-in starts it, on the host's own platform loop (one per
-    /// test process), with the preferences of the test.
+    /// The backend stand-in in this process, and the app started as the phone stand-in starts
+    /// it, on the host's own platform loop (one per test process).
     /// </summary>
     public static class Phone
     {
+        public const string Api = "http://localhost:5080";
         private static readonly PlatformServices Platform;
+        private static int s_user;
 
         static Phone()
         {
             Environment.SetEnvironmentVariable("ESELF_DATA", Path.Combine(Path.GetTempPath(), "eself-tests-" + Guid.NewGuid()));
+            ESelf.Server.Program.Build().StartAsync().GetAwaiter().GetResult();
             Platform = PlatformServices.Init();
             new Thread(() => Platform.Run(() => { })) { IsBackground = true }.Start();
         }
+
+        /// <summary>A phone number no other test uses.</summary>
+        public static string NewNumber() => "6001002" + Interlocked.Increment(ref s_user).ToString("D2");
+
+        /// <summary>The last SMS code the sign-in stand-in sent.</summary>
+        public static string LastSms { get; private set; }
 
         public static Screen Start(bool loggedIn = false)
         {
@@ -32,10 +44,33 @@ namespace ESelf.Tests
                 Preferences.Clear();
                 SecureStorage.RemoveAll();
                 Preferences.Set("loggedIn", loggedIn);
-                new App(new NativeBridge()).SendStart();
+                new App(new NativeBridge { Inbox = sms => LastSms = sms.Split(' ')[^1] }).SendStart();
                 return true;
             });
             return screen;
+        }
+
+        /// <summary>
+        /// A user who signed in and set PIN 1234 earlier, started again: the PIN screen.
+        /// </summary>
+        public static (Screen Screen, string User) StartSignedIn()
+        {
+            var number = "+48" + NewNumber();
+            var bridge = new NativeBridge { Inbox = sms => LastSms = sms.Split(' ')[^1] };
+            bridge.RequestVerifyPhoneNumber(number, _ => { }, e => throw e);
+            var user = bridge.GetUserCredentials(LastSms).Result;
+            Call(HttpMethod.Post, "/api/user/pin", user, new { pin = "1234" });
+            var screen = Start(loggedIn: true);
+            SecureStorage.SetAsync("Storage.Pin", "1234").Wait();
+            screen.Shows("Zaloguj podając PIN");
+            return (screen, user);
+        }
+
+        /// <summary>Types the PIN into the four boxes.</summary>
+        public static void EnterPin(this Screen screen, string pin, int firstBox = 1)
+        {
+            for (var i = 0; i < pin.Length; i++)
+                Assert.True(screen.Type(firstBox + i, pin[i].ToString()));
         }
 
         public static string Shows(this Screen screen, string text)
@@ -43,6 +78,21 @@ namespace ESelf.Tests
             var shown = screen.WaitFor(text);
             Assert.True(shown != null, $"'{text}' not on the screen:\n{screen.Render()}");
             return shown;
+        }
+
+        public static string Token(string screen) => Regex.Match(screen, "^(\\d{3})-(\\d{3})\\s*$", RegexOptions.Multiline) is { Success: true } m
+            ? m.Groups[1].Value + m.Groups[2].Value
+            : null;
+
+        public static HttpResponseMessage Call(HttpMethod method, string path, string user, object body = null)
+        {
+            using var client = new HttpClient { BaseAddress = new Uri(Api) };
+            var request = new HttpRequestMessage(method, path);
+            if (user != null)
+                request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", user);
+            if (body != null)
+                request.Content = JsonContent.Create(body);
+            return client.Send(request);
         }
     }
 }
