@@ -67,8 +67,10 @@ namespace ESelf.Host
             succes(_pending.Value.VerificationId);
         }
 
-        public Task<string> GetUserCredentials(string smsCode)
+        public async Task<string> GetUserCredentials(string smsCode)
         {
+            // Answers later, as Firebase does over the network.
+            await Task.Delay(50);
             if (_pending == null)
                 throw new FirebaseException(FirebaseErrorTexts.ERROR_MISSING_VERIFICATION_ID);
             if (smsCode != _pending.Value.Code)
@@ -78,7 +80,7 @@ namespace ESelf.Host
                 _state.Users[_state.SignedIn] = new UserCredentials { Token = _state.SignedIn };
             _pending = null;
             Save();
-            return Task.FromResult(_state.SignedIn);
+            return _state.SignedIn;
         }
 
         public void Logout()

@@ -53,12 +53,12 @@ namespace ESelf.Tests
         /// <summary>
         /// A user who signed in and set PIN 1234 earlier, started again: the PIN screen.
         /// </summary>
-        public static (Screen Screen, string User) StartSignedIn()
+        public static (Screen Screen, string User) StartSignedIn(string number = null)
         {
-            var number = "+48" + NewNumber();
             var bridge = new NativeBridge { Inbox = sms => LastSms = sms.Split(' ')[^1] };
-            bridge.RequestVerifyPhoneNumber(number, _ => { }, e => throw e);
-            var user = bridge.GetUserCredentials(LastSms).Result;
+            bridge.RequestVerifyPhoneNumber("+48" + (number ?? NewNumber()), _ => { }, e => throw e);
+            var user = bridge.GetUserCredentials(LastSms).GetAwaiter().GetResult();
+            bridge.WriteUserProfile("Jan Kowalski", user + "@example.com").Wait();
             Call(HttpMethod.Post, "/api/user/pin", user, new { pin = "1234" });
             var screen = Start(loggedIn: true);
             SecureStorage.SetAsync("Storage.Pin", "1234").Wait();
@@ -66,11 +66,40 @@ namespace ESelf.Tests
             return (screen, user);
         }
 
+        /// <summary>From the login screen to the SMS code screen with the number given.</summary>
+        public static void RequestCode(this Screen screen, string number)
+        {
+            screen.Shows("Podaj numer telefonu");
+            Assert.True(screen.Type(1, number));
+            screen.Taps("Dalej");
+            screen.Shows("Wprowadź kod z SMS");
+        }
+
+        /// <summary>Signs in with the code the SMS brought: the introduction screen.</summary>
+        public static void SignIn(this Screen screen, string number)
+        {
+            screen.RequestCode(number);
+            screen.EnterPin(LastSms);
+            screen.Shows("Zrób błyskawiczne zakupy ONLINE");
+        }
+
         /// <summary>Types the PIN into the four boxes.</summary>
         public static void EnterPin(this Screen screen, string pin, int firstBox = 1)
         {
             for (var i = 0; i < pin.Length; i++)
                 Assert.True(screen.Type(firstBox + i, pin[i].ToString()));
+        }
+
+        /// <summary>Taps TEXT as soon as it can be tapped.</summary>
+        public static void Taps(this Screen screen, string text)
+        {
+            var tapped = screen.Tap(text);
+            for (var i = 0; i < 100 && !tapped; i++)
+            {
+                Thread.Sleep(200);
+                tapped = screen.Tap(text);
+            }
+            Assert.True(tapped, $"'{text}' can't be tapped:\n{screen.Render()}");
         }
 
         public static string Shows(this Screen screen, string text)

@@ -26,11 +26,11 @@ namespace ESelf.Tests
             var screen = Phone.Start();
             screen.Shows("Poland");
 
-            Assert.True(screen.Tap("#1"));
+            screen.Taps("#1");
             screen.Shows("Wybierz kraj");
             screen.Type(2, "Germ");
-            Assert.True(screen.Tap("Germany"));
-            Assert.True(screen.Tap("Gotowe"));
+            screen.Taps("Germany");
+            screen.Taps("Gotowe");
 
             var shown = screen.Shows("+49");
             Assert.DoesNotContain("Wybierz kraj", shown);

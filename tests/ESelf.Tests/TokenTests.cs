@@ -23,7 +23,7 @@ namespace ESelf.Tests
             var (screen, user) = Phone.StartSignedIn();
             screen.EnterPin("1234");
             screen.Shows("kliknij TU");
-            Assert.True(screen.Tap("fingerprint_and_circle"));
+            screen.Taps("fingerprint_and_circle");
             screen.Shows("Twój TOKEN:");
             var token = Phone.Token(screen.Shows("-"));
             Assert.Matches("^\\d{6}$", token);
@@ -46,7 +46,7 @@ namespace ESelf.Tests
             Assert.Equal(HttpStatusCode.Accepted, Phone.Call(HttpMethod.Post, "/api/shop/requests", null, ShopRequest(token, "shopping", "tel", "country")).StatusCode);
             screen.Shows("UDOSTĘPNIENIE DANYCH DO ZAKUPU");
             screen.EnterPin("1234");
-            Assert.True(screen.Tap("accept_icon"));
+            screen.Taps("accept_icon");
 
             var shown = screen.Shows("POTWIERDZENIE");
             Assert.Contains("Sklep Testowy", shown);
