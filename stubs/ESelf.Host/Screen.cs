@@ -69,11 +69,13 @@ namespace ESelf.Host
 
         private void Describe(Element element, StringBuilder text)
         {
-            string tap = null;
+            string tap = null, off = string.Empty;
             if (TouchEffect.GetCommand(element) != null || element is Button || (element as View)?.GestureRecognizers.Count > 0 || IsSelectableItem(element))
             {
                 _tappables.Add(element);
                 tap = "#" + _tappables.Count;
+                if (TouchEffect.GetCommand(element)?.CanExecute(TouchEffect.GetCommandParameter(element)) == false)
+                    off = " (disabled)";
             }
             switch (element)
             {
@@ -89,20 +91,17 @@ namespace ESelf.Host
                     text.AppendLine($"<{_entries.Count}> {search.Placeholder}: {search.Text}");
                     break;
                 case Label label when !string.IsNullOrWhiteSpace(LabelText(label)):
-                    text.AppendLine(tap == null ? LabelText(label) : $"{LabelText(label)} ({tap})");
+                    text.AppendLine(tap == null ? LabelText(label) : $"{LabelText(label)} ({tap}){off}");
                     break;
                 case CachedImage image when tap != null:
-                    text.AppendLine($"({tap} {ImageName(image.Source)})");
-                    break;
-                case Image image when tap != null:
-                    text.AppendLine($"({tap} {ImageName(image.Source)})");
+                    text.AppendLine($"({tap} {ImageName(image.Source)}){off}");
                     break;
                 default:
                     var inside = ScreenTree.Walk(ScreenTree.Children(element), true).ToList();
                     if (tap != null && !inside.Any(IsText))
-                        text.AppendLine($"({tap} {string.Join(" ", inside.OfType<CachedImage>().Select(i => ImageName(i.Source)))})");
+                        text.AppendLine($"({tap} {string.Join(" ", inside.OfType<CachedImage>().Select(i => ImageName(i.Source)))}){off}");
                     else if (tap != null)
-                        text.AppendLine($"{tap}:");
+                        text.AppendLine($"{tap}:{off}");
                     break;
             }
         }

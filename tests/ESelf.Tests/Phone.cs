@@ -102,6 +102,35 @@ namespace ESelf.Tests
             Assert.True(tapped, $"'{text}' can't be tapped:\n{screen.Render()}");
         }
 
+        /// <summary>
+        /// Taps TEXT until the screen shows what the tap leads to; a busy screen ignores a tap.
+        /// </summary>
+        public static string Taps(this Screen screen, string text, string then)
+        {
+            for (var i = 0; i < 20; i++)
+            {
+                screen.Tap(text);
+                var shown = screen.WaitFor(then, 1);
+                if (shown != null)
+                    return shown;
+            }
+            return screen.Shows(then);
+        }
+
+        /// <summary>Waits until the screen no longer shows TEXT.</summary>
+        public static string Leaves(this Screen screen, string text)
+        {
+            for (var i = 0; i < 100; i++)
+            {
+                var shown = screen.Render();
+                if (!shown.Contains(text))
+                    return shown;
+                Thread.Sleep(200);
+            }
+            Assert.Fail($"'{text}' stays on the screen:\n{screen.Render()}");
+            return null;
+        }
+
         public static string Shows(this Screen screen, string text)
         {
             var shown = screen.WaitFor(text);

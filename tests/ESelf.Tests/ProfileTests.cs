@@ -1,0 +1,88 @@
+using System.Net.Http;
+using System.Text.Json;
+using Xunit;
+
+namespace ESelf.Tests
+{
+    public class ProfileTests
+    {
+        private static JsonElement Profiles(string user) =>
+            JsonDocument.Parse(Phone.Call(HttpMethod.Get, "/api/profiles", user).Content.ReadAsStringAsync().Result).RootElement;
+
+        private static (ESelf.Host.Screen Screen, string User) OpenProfiles()
+        {
+            var (screen, user) = Phone.StartSignedIn();
+            screen.EnterPin("1234");
+            screen.Shows("kliknij TU");
+            screen.Taps("user_icon");
+            screen.Shows("DODAJ");
+            return (screen, user);
+        }
+
+        [Fact]
+        public void ProfilesAreListed()
+        {
+            var (screen, _) = OpenProfiles();
+
+            var shown = screen.Render();
+            Assert.Contains("Główny", shown);
+            Assert.Contains("PROFIL DANYCH OSOBOWYCH", shown);
+        }
+
+        [Fact]
+        public void ProfileIsCreatedOnlyWhenValid()
+        {
+            var (screen, user) = OpenProfiles();
+            screen.Taps("DODAJ", "> NAZWA PROFILU:");
+
+            screen.Type(1, "główny");
+            screen.Type(2, "Jan");
+            screen.Type(4, "jan@example");
+            var shown = screen.Render();
+            Assert.Contains("Nazwa profilu musi być unikalna!", shown);
+            Assert.Contains("Wprowadź poprawny adres E-Mail!", shown);
+            Assert.Contains("accept_icon) (disabled)", shown);
+
+            screen.Type(1, "Praca");
+            screen.Type(4, "jan@example.com");
+            screen.Tap("accept_icon");
+
+            Assert.Contains("Praca", screen.Leaves("> NAZWA PROFILU:"));
+            Assert.Equal(2, Profiles(user).GetArrayLength());
+            Assert.Equal("jan@example.com", Profiles(user)[1].GetProperty("email").GetString());
+        }
+
+        [Fact]
+        public void MainProfileIsEditedButNotDeleted()
+        {
+            var (screen, user) = OpenProfiles();
+            screen.Taps("Edytuj", "> IMIĘ:");
+            Assert.Contains("Usuń profil (#1) (disabled)", screen.Render());
+
+            screen.Type(2, "Anna");
+            screen.Type(4, "anna@example.com");
+            screen.Tap("accept_icon");
+
+            Assert.Contains("Anna", screen.Leaves("> IMIĘ:"));
+            Assert.Equal("Anna", Profiles(user)[0].GetProperty("firstName").GetString());
+        }
+
+        [Fact]
+        public void OtherProfileIsDeleted()
+        {
+            var (screen, user) = Phone.StartSignedIn();
+            Phone.Call(HttpMethod.Post, "/api/profiles", user, new { name = "Praca", firstName = "Jan", email = "jan@example.com" });
+            screen.EnterPin("1234");
+            screen.Shows("kliknij TU");
+            screen.Taps("user_icon", "Praca");
+
+            screen.Taps("#2", "> IMIĘ:");
+            screen.Taps("Usuń profil", "USUŃ PROFIL");
+            screen.Tap("accept_icon");
+
+            Assert.DoesNotContain("Praca", screen.Leaves("USUŃ PROFIL"));
+            Assert.Equal(1, Profiles(user).GetArrayLength());
+            Assert.Equal(1, Profiles(user).GetArrayLength());
+        }
+    }
+}
