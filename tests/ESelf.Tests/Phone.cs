@@ -83,6 +83,40 @@ namespace ESelf.Tests
             screen.Shows("Zrób błyskawiczne zakupy ONLINE");
         }
 
+        /// <summary>A signed-in user unlocked, on the token screen.</summary>
+        public static (Screen Screen, string User, string Token) OpenToken()
+        {
+            var (screen, user) = StartSignedIn();
+            screen.EnterPin("1234");
+            screen.Shows("kliknij TU");
+            screen.Taps("fingerprint_and_circle");
+            screen.Shows("Twój TOKEN:");
+            var token = Token(screen.Shows("-"));
+            Assert.Matches("^\\d{6}$", token);
+            return (screen, user, token);
+        }
+
+        public static object ShopRequest(string token, string kind, params string[] fields) => new
+        {
+            token,
+            transactionType = kind,
+            shop = new { name = "Sklep Testowy", wwwAddress = "sklep.example", rodoEmail = "rodo@sklep.example" },
+            fields,
+            wwwPrivacyPolicy = "sklep.example/polityka",
+            wwwRegulations = "sklep.example/regulamin",
+            rodoClause = "Zgoda na newsletter"
+        };
+
+        /// <summary>The shop asks for the fields with the token; the user accepts with the PIN: the confirmation.</summary>
+        public static string AcceptRequest(this Screen screen, string token, string kind, params string[] fields)
+        {
+            Assert.Equal(System.Net.HttpStatusCode.Accepted, Call(HttpMethod.Post, "/api/shop/requests", null, ShopRequest(token, kind, fields)).StatusCode);
+            screen.Shows(kind == "shopping" ? "UDOSTĘPNIENIE DANYCH DO ZAKUPU" : "WYSYŁKA NEWSLETTERA");
+            screen.EnterPin("1234");
+            screen.Taps("accept_icon");
+            return screen.Shows("POTWIERDZENIE");
+        }
+
         /// <summary>Types the PIN into the four boxes.</summary>
         public static void EnterPin(this Screen screen, string pin, int firstBox = 1)
         {
@@ -105,16 +139,28 @@ namespace ESelf.Tests
         /// <summary>
         /// Taps TEXT until the screen shows what the tap leads to; a busy screen ignores a tap.
         /// </summary>
-        public static string Taps(this Screen screen, string text, string then)
+        public static string Taps(this Screen screen, string text, string then) =>
+            screen.Taps(text, shown => shown.Contains(then), $"'{then}' not on the screen");
+
+        /// <summary>Taps TEXT until the screen no longer shows GONE.</summary>
+        public static string TapsAway(this Screen screen, string text, string gone) =>
+            screen.Taps(text, shown => !shown.Contains(gone), $"'{gone}' stays on the screen");
+
+        private static string Taps(this Screen screen, string text, Func<string, bool> until, string failure)
         {
-            for (var i = 0; i < 20; i++)
+            for (var i = 0; i < 40; i++)
             {
                 screen.Tap(text);
-                var shown = screen.WaitFor(then, 1);
-                if (shown != null)
-                    return shown;
+                for (var wait = 0; wait < 5; wait++)
+                {
+                    Thread.Sleep(200);
+                    var shown = screen.Render();
+                    if (until(shown))
+                        return shown;
+                }
             }
-            return screen.Shows(then);
+            Assert.Fail($"{failure}:\n{screen.Render()}");
+            return null;
         }
 
         /// <summary>Waits until the screen no longer shows TEXT.</summary>

@@ -45,9 +45,7 @@ namespace ESelf.Tests
 
             screen.Type(1, "Praca");
             screen.Type(4, "jan@example.com");
-            screen.Tap("accept_icon");
-
-            Assert.Contains("Praca", screen.Leaves("> NAZWA PROFILU:"));
+            Assert.Contains("Praca", screen.TapsAway("accept_icon", "> NAZWA PROFILU:"));
             Assert.Equal(2, Profiles(user).GetArrayLength());
             Assert.Equal("jan@example.com", Profiles(user)[1].GetProperty("email").GetString());
         }
@@ -61,9 +59,7 @@ namespace ESelf.Tests
 
             screen.Type(2, "Anna");
             screen.Type(4, "anna@example.com");
-            screen.Tap("accept_icon");
-
-            Assert.Contains("Anna", screen.Leaves("> IMIĘ:"));
+            Assert.Contains("Anna", screen.TapsAway("accept_icon", "> IMIĘ:"));
             Assert.Equal("Anna", Profiles(user)[0].GetProperty("firstName").GetString());
         }
 
@@ -78,9 +74,7 @@ namespace ESelf.Tests
 
             screen.Taps("#2", "> IMIĘ:");
             screen.Taps("Usuń profil", "USUŃ PROFIL");
-            screen.Tap("accept_icon");
-
-            Assert.DoesNotContain("Praca", screen.Leaves("USUŃ PROFIL"));
+            Assert.DoesNotContain("Praca", screen.TapsAway("accept_icon", "USUŃ PROFIL"));
             Assert.Equal(1, Profiles(user).GetArrayLength());
             Assert.Equal(1, Profiles(user).GetArrayLength());
         }

@@ -34,11 +34,13 @@ namespace ESelf.Services
 
         public void MarkAsOutdated() => _reports = null;
 
+        /// <summary>
+        /// The next load, that of the history screen, brings the flag up to date.
+        /// </summary>
         public async Task DeleteReport(Report report)
         {
             await _refitService.DeleteReport(report.Id);
             MarkAsOutdated();
-            await GetReports();
         }
     }
 }
