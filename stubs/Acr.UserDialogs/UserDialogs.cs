@@ -38,7 +38,7 @@ namespace Acr.UserDialogs
     /// <summary>An open alert or confirm; Answer closes it.</summary>
     public class Dialog
     {
-        private readonly TaskCompletionSource<bool> _answer = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+        private readonly TaskCompletionSource<bool> _answer = new TaskCompletionSource<bool>();
 
         public Dialog(string message, bool canCancel)
         {
@@ -57,10 +57,11 @@ namespace Acr.UserDialogs
     {
         private readonly List<Dialog> _dialogs = new List<Dialog>();
 
-        /// <summary>Raised whenever a dialog, toast or the spinner changes.</summary>
-        public event Action Changed;
+        private string _toast;
+        private DateTime _toastUntil;
 
-        public string LastToast { get; private set; }
+        /// <summary>The toast on screen; a toast goes after its time, three seconds unless told.</summary>
+        public string LastToast => DateTime.UtcNow < _toastUntil ? _toast : null;
         public string LoadingTitle { get; private set; }
 
         public IReadOnlyList<Dialog> Dialogs
@@ -70,9 +71,9 @@ namespace Acr.UserDialogs
 
         public IDisposable Toast(string title, TimeSpan? dismissTimer = null)
         {
-            LastToast = title;
-            Changed?.Invoke();
-            return new Closer(() => { if (LastToast == title) LastToast = null; });
+            _toast = title;
+            _toastUntil = DateTime.UtcNow + (dismissTimer ?? TimeSpan.FromSeconds(3));
+            return new Closer(() => _toastUntil = DateTime.MinValue);
         }
 
         public Task AlertAsync(string message, string title = null, string okText = null, CancellationToken? cancelToken = null) =>
@@ -91,7 +92,6 @@ namespace Acr.UserDialogs
         public void ShowLoading(string title = null, MaskType? maskType = null)
         {
             LoadingTitle = title ?? string.Empty;
-            Changed?.Invoke();
         }
 
         public void HideLoading()
@@ -99,18 +99,11 @@ namespace Acr.UserDialogs
             LoadingTitle = null;
         }
 
-        private async Task<bool> Open(Dialog dialog)
+        private Task<bool> Open(Dialog dialog)
         {
             lock (_dialogs) _dialogs.Add(dialog);
-            Changed?.Invoke();
-            try
-            {
-                return await dialog.Result.ConfigureAwait(false);
-            }
-            finally
-            {
-                lock (_dialogs) _dialogs.Remove(dialog);
-            }
+            dialog.Result.ContinueWith(_ => { lock (_dialogs) _dialogs.Remove(dialog); }, TaskContinuationOptions.ExecuteSynchronously);
+            return dialog.Result;
         }
 
         private sealed class Closer : IProgressDialog

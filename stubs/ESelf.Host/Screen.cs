@@ -92,6 +92,11 @@ namespace ESelf.Host
                     break;
                 case Label label when !string.IsNullOrWhiteSpace(LabelText(label)):
                     text.AppendLine(tap == null ? LabelText(label) : $"{LabelText(label)} ({tap}){off}");
+                    foreach (var span in label.FormattedText?.Spans.Where(span => span.GestureRecognizers.Count > 0) ?? Enumerable.Empty<Span>())
+                    {
+                        _tappables.Add(span);
+                        text.AppendLine($"  {span.Text.Trim()} (#{_tappables.Count})");
+                    }
                     break;
                 case CachedImage image when tap != null:
                     text.AppendLine($"({tap} {ImageName(image.Source)}){off}");
@@ -133,7 +138,8 @@ namespace ESelf.Host
                 target = number >= 1 && number <= _tappables.Count ? _tappables[number - 1] : null;
             else
                 target = _tappables.FirstOrDefault(e => (e as Button)?.Text?.Equals(what, StringComparison.OrdinalIgnoreCase) == true
-                    || (e is Label label && LabelText(label).Equals(what, StringComparison.OrdinalIgnoreCase)))
+                    || (e is Label label && LabelText(label).Equals(what, StringComparison.OrdinalIgnoreCase))
+                    || (e as Span)?.Text.Trim().Equals(what, StringComparison.OrdinalIgnoreCase) == true)
                     ?? _tappables.FirstOrDefault(e => ScreenTree.Walk(new[] { e }, true)
                         .Any(l => l is Label label && LabelText(label).Equals(what, StringComparison.OrdinalIgnoreCase)
                             || l is CachedImage image && ImageName(image.Source) == what));
@@ -156,9 +162,11 @@ namespace ESelf.Host
                 ((SelectableItemsView)target.Parent).SelectedItem = target.BindingContext;
                 return true;
             }
-            foreach (var gesture in ((View)target).GestureRecognizers.OfType<TapGestureRecognizer>())
-                gesture.SendTapped((View)target);
-            return ((View)target).GestureRecognizers.Count > 0;
+            var view = target as View ?? (View)target.Parent.Parent;
+            var gestures = ((IGestureRecognizers)target).GestureRecognizers;
+            foreach (var gesture in gestures.OfType<TapGestureRecognizer>())
+                gesture.SendTapped(view);
+            return gestures.Count > 0;
         }
 
         /// <summary>Types VALUE into entry N, as the keyboard does.</summary>

@@ -39,6 +39,9 @@ namespace ESelf.Tests
         public static Screen Start(bool loggedIn = false)
         {
             var screen = new Screen(Platform);
+            while (screen.Answer(false))
+            {
+            }
             screen.OnMain(() =>
             {
                 Preferences.Clear();
@@ -56,12 +59,14 @@ namespace ESelf.Tests
         public static (Screen Screen, string User) StartSignedIn(string number = null)
         {
             var bridge = new NativeBridge { Inbox = sms => LastSms = sms.Split(' ')[^1] };
-            bridge.RequestVerifyPhoneNumber("+48" + (number ?? NewNumber()), _ => { }, e => throw e);
+            number = "+48" + (number ?? NewNumber());
+            bridge.RequestVerifyPhoneNumber(number, _ => { }, e => throw e);
             var user = bridge.GetUserCredentials(LastSms).GetAwaiter().GetResult();
             bridge.WriteUserProfile("Jan Kowalski", user + "@example.com").Wait();
             Call(HttpMethod.Post, "/api/user/pin", user, new { pin = "1234" });
             var screen = Start(loggedIn: true);
             SecureStorage.SetAsync("Storage.Pin", "1234").Wait();
+            SecureStorage.SetAsync("Storage.PhoneNumber", number).Wait();
             screen.Shows("Zaloguj podając PIN");
             return (screen, user);
         }
