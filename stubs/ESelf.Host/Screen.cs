@@ -148,6 +148,11 @@ namespace ESelf.Host
 
         private static bool Fire(Element target)
         {
+            // A carousel shows one item at a time: the user swipes to the item before tapping in it.
+            for (var element = target; element?.Parent != null; element = element.Parent)
+                if (element.Parent is CarouselView carousel)
+                    carousel.CurrentItem = element.BindingContext;
+
             if (target is VisualElement visual && !visual.IsEnabled)
                 return false;
             if (target is Button button)

@@ -64,6 +64,10 @@ namespace ESelf.Host
             if (source.Count == 0)
                 return itemsView.EmptyView is View empty ? new List<View> { empty } : new List<View>();
 
+            // As the platform does once a carousel shows items: the item at its position is current.
+            if (itemsView is CarouselView carousel && carousel.CurrentItem == null)
+                carousel.CurrentItem = source[System.Math.Clamp(carousel.Position, 0, source.Count - 1)];
+
             var views = Realised.GetOrCreateValue(itemsView);
             foreach (var gone in views.Keys.Except(source).ToList())
                 views.Remove(gone);

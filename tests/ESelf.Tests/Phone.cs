@@ -112,14 +112,28 @@ namespace ESelf.Tests
             rodoClause = "Zgoda na newsletter"
         };
 
+        /// <summary>The request screen, once the token screen has slid away.</summary>
+        public static string ShowsRequest(this Screen screen, string kind = "shopping")
+        {
+            screen.Shows(kind == "shopping" ? "UDOSTĘPNIENIE DANYCH DO ZAKUPU" : "WYSYŁKA NEWSLETTERA");
+            return screen.Leaves("Twój TOKEN:");
+        }
+
         /// <summary>The shop asks for the fields with the token; the user accepts with the PIN: the confirmation.</summary>
         public static string AcceptRequest(this Screen screen, string token, string kind, params string[] fields)
         {
             Assert.Equal(System.Net.HttpStatusCode.Accepted, Call(HttpMethod.Post, "/api/shop/requests", null, ShopRequest(token, kind, fields)).StatusCode);
-            screen.Shows(kind == "shopping" ? "UDOSTĘPNIENIE DANYCH DO ZAKUPU" : "WYSYŁKA NEWSLETTERA");
+            screen.ShowsRequest(kind);
             screen.EnterPin("1234");
             screen.Taps("accept_icon");
             return screen.Shows("POTWIERDZENIE");
+        }
+
+        /// <summary>Types VALUE into the first entry whose placeholder reads PLACEHOLDER.</summary>
+        public static void Fill(this Screen screen, string placeholder, string value)
+        {
+            var entry = Regex.Match(screen.Render(), $"^<(\\d+)> {placeholder}:", RegexOptions.Multiline);
+            Assert.True(entry.Success && screen.Type(int.Parse(entry.Groups[1].Value), value), $"no entry '{placeholder}'");
         }
 
         /// <summary>Types the PIN into the four boxes.</summary>
@@ -153,10 +167,10 @@ namespace ESelf.Tests
 
         private static string Taps(this Screen screen, string text, Func<string, bool> until, string failure)
         {
-            for (var i = 0; i < 40; i++)
+            for (var i = 0; i < 20; i++)
             {
                 screen.Tap(text);
-                for (var wait = 0; wait < 5; wait++)
+                for (var wait = 0; wait < 15; wait++)
                 {
                     Thread.Sleep(200);
                     var shown = screen.Render();

@@ -35,16 +35,16 @@ namespace ESelf.Tests
             var (screen, user) = OpenProfiles();
             screen.Taps("DODAJ", "> NAZWA PROFILU:");
 
-            screen.Type(1, "główny");
-            screen.Type(2, "Jan");
-            screen.Type(4, "jan@example");
+            screen.Fill("NAZWA PROFILU", "główny");
+            screen.Fill("IMIĘ", "Jan");
+            screen.Fill("E-MAIL", "jan@example");
             var shown = screen.Render();
             Assert.Contains("Nazwa profilu musi być unikalna!", shown);
             Assert.Contains("Wprowadź poprawny adres E-Mail!", shown);
             Assert.Contains("accept_icon) (disabled)", shown);
 
-            screen.Type(1, "Praca");
-            screen.Type(4, "jan@example.com");
+            screen.Fill("NAZWA PROFILU", "Praca");
+            screen.Fill("E-MAIL", "jan@example.com");
             Assert.Contains("Praca", screen.TapsAway("accept_icon", "> NAZWA PROFILU:"));
             Assert.Equal(2, Profiles(user).GetArrayLength());
             Assert.Equal("jan@example.com", Profiles(user)[1].GetProperty("email").GetString());
@@ -57,8 +57,8 @@ namespace ESelf.Tests
             screen.Taps("Edytuj", "> IMIĘ:");
             Assert.Contains("Usuń profil (#1) (disabled)", screen.Render());
 
-            screen.Type(2, "Anna");
-            screen.Type(4, "anna@example.com");
+            screen.Fill("IMIĘ", "Anna");
+            screen.Fill("E-MAIL", "anna@example.com");
             Assert.Contains("Anna", screen.TapsAway("accept_icon", "> IMIĘ:"));
             Assert.Equal("Anna", Profiles(user)[0].GetProperty("firstName").GetString());
         }
