@@ -1,5 +1,4 @@
 using System.Net.Http;
-using System.Text.Json;
 using Xunit;
 
 namespace ESelf.Tests
@@ -50,7 +49,7 @@ namespace ESelf.Tests
             screen.Taps("decline_icon", "USUŃ RAPORT");
             var shown = screen.TapsAway("accept_icon", "USUŃ RAPORT");
             Assert.Contains("Brak danych.", shown);
-            Assert.Equal(0, JsonDocument.Parse(Phone.Call(HttpMethod.Get, "/api/reports", user).Content.ReadAsStringAsync().Result).RootElement.GetArrayLength());
+            Assert.Equal(0, Phone.Get("/api/reports", user).GetArrayLength());
         }
     }
 }

@@ -207,6 +207,10 @@ namespace ESelf.Tests
             ? m.Groups[1].Value + m.Groups[2].Value
             : null;
 
+        /// <summary>What the server holds for the user at PATH.</summary>
+        public static System.Text.Json.JsonElement Get(string path, string user) =>
+            System.Text.Json.JsonDocument.Parse(Call(HttpMethod.Get, path, user).Content.ReadAsStringAsync().Result).RootElement;
+
         public static HttpResponseMessage Call(HttpMethod method, string path, string user, object body = null)
         {
             using var client = new HttpClient { BaseAddress = new Uri(Api) };

@@ -1,14 +1,10 @@
 using System.Net.Http;
-using System.Text.Json;
 using Xunit;
 
 namespace ESelf.Tests
 {
     public class ProfileTests
     {
-        private static JsonElement Profiles(string user) =>
-            JsonDocument.Parse(Phone.Call(HttpMethod.Get, "/api/profiles", user).Content.ReadAsStringAsync().Result).RootElement;
-
         private static (ESelf.Host.Screen Screen, string User) OpenProfiles()
         {
             var (screen, user) = Phone.StartSignedIn();
@@ -46,8 +42,8 @@ namespace ESelf.Tests
             screen.Fill("NAZWA PROFILU", "Praca");
             screen.Fill("E-MAIL", "jan@example.com");
             Assert.Contains("Praca", screen.TapsAway("accept_icon", "> NAZWA PROFILU:"));
-            Assert.Equal(2, Profiles(user).GetArrayLength());
-            Assert.Equal("jan@example.com", Profiles(user)[1].GetProperty("email").GetString());
+            Assert.Equal(2, Phone.Get("/api/profiles", user).GetArrayLength());
+            Assert.Equal("jan@example.com", Phone.Get("/api/profiles", user)[1].GetProperty("email").GetString());
         }
 
         [Fact]
@@ -60,7 +56,7 @@ namespace ESelf.Tests
             screen.Fill("IMIĘ", "Anna");
             screen.Fill("E-MAIL", "anna@example.com");
             Assert.Contains("Anna", screen.TapsAway("accept_icon", "> IMIĘ:"));
-            Assert.Equal("Anna", Profiles(user)[0].GetProperty("firstName").GetString());
+            Assert.Equal("Anna", Phone.Get("/api/profiles", user)[0].GetProperty("firstName").GetString());
         }
 
         [Fact]
@@ -75,8 +71,8 @@ namespace ESelf.Tests
             screen.Taps("#2", "> IMIĘ:");
             screen.Taps("Usuń profil", "USUŃ PROFIL");
             Assert.DoesNotContain("Praca", screen.TapsAway("accept_icon", "USUŃ PROFIL"));
-            Assert.Equal(1, Profiles(user).GetArrayLength());
-            Assert.Equal(1, Profiles(user).GetArrayLength());
+            Assert.Equal(1, Phone.Get("/api/profiles", user).GetArrayLength());
+            Assert.Equal(1, Phone.Get("/api/profiles", user).GetArrayLength());
         }
     }
 }

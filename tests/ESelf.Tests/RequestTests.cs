@@ -1,15 +1,11 @@
 using System.Net;
 using System.Net.Http;
-using System.Text.Json;
 using Xunit;
 
 namespace ESelf.Tests
 {
     public class RequestTests
     {
-        private static JsonElement Reports(string user) =>
-            JsonDocument.Parse(Phone.Call(HttpMethod.Get, "/api/reports", user).Content.ReadAsStringAsync().Result).RootElement;
-
         private static HttpStatusCode Send(string token, string kind, params string[] fields) =>
             Phone.Call(HttpMethod.Post, "/api/shop/requests", null, Phone.ShopRequest(token, kind, fields)).StatusCode;
 
@@ -32,7 +28,7 @@ namespace ESelf.Tests
             var shown = screen.AcceptRequest(token, "newsletter", "tel");
 
             Assert.Contains("NATYCHMIAST PO ZGŁOSZENIU", shown);
-            Assert.Equal("newsletter", Reports(user)[0].GetProperty("reportType").GetString());
+            Assert.Equal("newsletter", Phone.Get("/api/reports", user)[0].GetProperty("reportType").GetString());
         }
 
         [Fact]
@@ -45,7 +41,7 @@ namespace ESelf.Tests
             screen.TapsAway("decline_icon", "UDOSTĘPNIENIE DANYCH DO ZAKUPU");
 
             Assert.Contains("kliknij TU", screen.Render());
-            Assert.Equal(0, Reports(user).GetArrayLength());
+            Assert.Equal(0, Phone.Get("/api/reports", user).GetArrayLength());
         }
 
         [Fact]
@@ -60,7 +56,7 @@ namespace ESelf.Tests
 
             var shown = screen.Shows("<1> : \n");
             Assert.Contains("UDOSTĘPNIENIE DANYCH DO ZAKUPU", shown);
-            Assert.Equal(0, Reports(user).GetArrayLength());
+            Assert.Equal(0, Phone.Get("/api/reports", user).GetArrayLength());
         }
 
         /// <summary>The number of the n-th button reading TEXT, as "#N".</summary>
@@ -86,7 +82,7 @@ namespace ESelf.Tests
             screen.EnterPin("1234");
             screen.Taps("accept_icon", "POTWIERDZENIE");
 
-            Assert.Equal("jan@example.com", Reports(user)[0].GetProperty("email").GetString());
+            Assert.Equal("jan@example.com", Phone.Get("/api/reports", user)[0].GetProperty("email").GetString());
         }
     
         [Fact]
@@ -107,7 +103,7 @@ namespace ESelf.Tests
             screen.TapsAway("accept_icon", "> NAZWA PROFILU:");
 
             Assert.Contains("Użyj tego profilu", screen.Shows("Ewa"));
-            Assert.Equal(2, JsonDocument.Parse(Phone.Call(HttpMethod.Get, "/api/profiles", user).Content.ReadAsStringAsync().Result).RootElement.GetArrayLength());
+            Assert.Equal(2, Phone.Get("/api/profiles", user).GetArrayLength());
         }
 
         [Fact]
@@ -122,7 +118,7 @@ namespace ESelf.Tests
             screen.Fill("E-MAIL", "anna@example.com");
 
             Assert.Contains("Anna", screen.TapsAway("accept_icon", "> IMIĘ:"));
-            var main = JsonDocument.Parse(Phone.Call(HttpMethod.Get, "/api/profiles", user).Content.ReadAsStringAsync().Result).RootElement[0];
+            var main = Phone.Get("/api/profiles", user)[0];
             Assert.Equal("anna@example.com", main.GetProperty("email").GetString());
         }
     }

@@ -1,6 +1,5 @@
 using System.Net;
 using System.Net.Http;
-using System.Text.Json;
 using Xunit;
 
 namespace ESelf.Tests
@@ -22,7 +21,7 @@ namespace ESelf.Tests
 
             var shown = screen.AcceptRequest(token, "shopping", "tel", "country");
             Assert.Contains("Sklep Testowy", shown);
-            var reports = JsonDocument.Parse(Phone.Call(HttpMethod.Get, "/api/reports", user).Content.ReadAsStringAsync().Result).RootElement;
+            var reports = Phone.Get("/api/reports", user);
             Assert.Equal(1, reports.GetArrayLength());
             Assert.Equal("shopping", reports[0].GetProperty("reportType").GetString());
             Assert.StartsWith("+48600", reports[0].GetProperty("phoneNumber").GetString());
