@@ -82,13 +82,9 @@ namespace ESelf.Host
                 case Button button:
                     text.AppendLine($"[{tap} {button.Text}]{(button.IsEnabled && (button.Command?.CanExecute(button.CommandParameter) ?? true) ? "" : " (disabled)")}");
                     break;
-                case Entry entry:
-                    _entries.Add(entry);
-                    text.AppendLine($"<{_entries.Count}> {entry.Placeholder}: {entry.Text}");
-                    break;
-                case SearchBar search:
-                    _entries.Add(search);
-                    text.AppendLine($"<{_entries.Count}> {search.Placeholder}: {search.Text}");
+                case InputView input:
+                    _entries.Add(input);
+                    text.AppendLine($"<{_entries.Count}> {input.Placeholder}: {input.Text}");
                     break;
                 case Label label when !string.IsNullOrWhiteSpace(LabelText(label)):
                     text.AppendLine(tap == null ? LabelText(label) : $"{LabelText(label)} ({tap}){off}");

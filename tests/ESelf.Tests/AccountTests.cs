@@ -7,9 +7,7 @@ namespace ESelf.Tests
     {
         private static (ESelf.Host.Screen Screen, string User) OpenAbout()
         {
-            var (screen, user) = Phone.StartSignedIn();
-            screen.EnterPin("1234");
-            screen.Shows("kliknij TU");
+            var (screen, user) = Phone.StartUnlocked();
             screen.Taps("info_icon", "REGULAMIN");
             return (screen, user);
         }

@@ -33,9 +33,7 @@ namespace ESelf.Tests
         [Fact]
         public void BackWalksBackThroughScreens()
         {
-            var (screen, _) = Phone.StartSignedIn();
-            screen.EnterPin("1234");
-            screen.Shows("kliknij TU");
+            var (screen, _) = Phone.StartUnlocked();
 
             screen.Taps("info_icon", "Usuń konto");
             screen.Taps("Usuń konto", "USUWANIE KONTA");

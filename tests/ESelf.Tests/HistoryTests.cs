@@ -19,9 +19,7 @@ namespace ESelf.Tests
         [Fact]
         public void NoHistoryShowsPrompt()
         {
-            var (screen, _) = Phone.StartSignedIn();
-            screen.EnterPin("1234");
-            screen.Shows("kliknij TU");
+            var (screen, _) = Phone.StartUnlocked();
 
             screen.Taps("folder_icon", "Zrealizuj pierwszą autoryzację danych, aby zobaczyć historię.");
         }

@@ -88,12 +88,19 @@ namespace ESelf.Tests
             screen.Shows("Zrób błyskawiczne zakupy ONLINE");
         }
 
-        /// <summary>A signed-in user unlocked, on the token screen.</summary>
-        public static (Screen Screen, string User, string Token) OpenToken()
+        /// <summary>A signed-in user unlocked with the PIN: the main screen.</summary>
+        public static (Screen Screen, string User) StartUnlocked()
         {
             var (screen, user) = StartSignedIn();
             screen.EnterPin("1234");
             screen.Shows("kliknij TU");
+            return (screen, user);
+        }
+
+        /// <summary>A signed-in user unlocked, on the token screen.</summary>
+        public static (Screen Screen, string User, string Token) OpenToken()
+        {
+            var (screen, user) = StartUnlocked();
             screen.Taps("fingerprint_and_circle");
             screen.Shows("Twój TOKEN:");
             var token = Token(screen.Shows("-"));

@@ -7,9 +7,7 @@ namespace ESelf.Tests
     {
         private static (ESelf.Host.Screen Screen, string User) OpenProfiles()
         {
-            var (screen, user) = Phone.StartSignedIn();
-            screen.EnterPin("1234");
-            screen.Shows("kliknij TU");
+            var (screen, user) = Phone.StartUnlocked();
             screen.Taps("user_icon");
             screen.Shows("DODAJ");
             return (screen, user);
@@ -62,10 +60,8 @@ namespace ESelf.Tests
         [Fact]
         public void OtherProfileIsDeleted()
         {
-            var (screen, user) = Phone.StartSignedIn();
+            var (screen, user) = Phone.StartUnlocked();
             Phone.Call(HttpMethod.Post, "/api/profiles", user, new { name = "Praca", firstName = "Jan", email = "jan@example.com" });
-            screen.EnterPin("1234");
-            screen.Shows("kliknij TU");
             screen.Taps("user_icon", "Praca");
 
             screen.Taps("#2", "> IMIĘ:");

@@ -109,9 +109,7 @@ namespace ESelf.Tests
         [Fact]
         public void MainScreenPromptOpensFirstProfile()
         {
-            var (screen, user) = Phone.StartSignedIn();
-            screen.EnterPin("1234");
-            screen.Shows("kliknij TU");
+            var (screen, user) = Phone.StartUnlocked();
 
             screen.Taps("Aby robić błyskawiczne zakupy ONLINE kliknij TU i uzupełnij swoje dane", "> IMIĘ:");
             screen.Fill("IMIĘ", "Anna");
