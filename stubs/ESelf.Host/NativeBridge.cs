@@ -1,8 +1,9 @@
 // Stand-in for the Android head's native bridge. Keyboard and background calls do nothing
 // visible. Its Firebase half is a plain phone sign-in stand-in: a verification request prints the
 // SMS (the phone's inbox), the code signs the number in, and the id token it gives is the
-// user's id, which the backend stand-in takes as the user. Users are kept in a JSON file beside
-// the preferences, so a restart still knows them.
+// user's id, which the backend stand-in takes as the user. The service's accounts (name, e-mail)
+// are kept in one JSON file shared by every phone on this machine (ESELF_ACCOUNTS, else
+// ~/.eself-accounts.json); whether this phone is signed in is kept beside its preferences.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +22,7 @@ namespace ESelf.Host
     public class NativeBridge : INativeBridge
     {
         private readonly string _path;
+        private readonly string _accountsPath;
         private readonly State _state;
         private (string Phone, string Code, string VerificationId)? _pending;
 
@@ -30,7 +32,10 @@ namespace ESelf.Host
             if (string.IsNullOrEmpty(folder))
                 folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".eself");
             _path = Path.Combine(folder, "firebase.json");
-            _state = File.Exists(_path) ? JsonSerializer.Deserialize<State>(File.ReadAllText(_path)) : new State();
+            _state = Load<State>(_path);
+            _accountsPath = Environment.GetEnvironmentVariable("ESELF_ACCOUNTS");
+            if (string.IsNullOrEmpty(_accountsPath))
+                _accountsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".eself-accounts.json");
         }
 
         /// <summary>Where the SMS go; the console by default.</summary>
@@ -76,32 +81,35 @@ namespace ESelf.Host
             if (smsCode != _pending.Value.Code)
                 throw new FirebaseException(FirebaseErrorTexts.ERROR_INVALID_VERIFICATION_CODE);
             _state.SignedIn = UserId(_pending.Value.Phone);
-            if (!_state.Users.ContainsKey(_state.SignedIn))
-                _state.Users[_state.SignedIn] = new UserCredentials { Token = _state.SignedIn };
+            var accounts = Load<Dictionary<string, UserCredentials>>(_accountsPath);
+            if (accounts.TryAdd(_state.SignedIn, new UserCredentials { Token = _state.SignedIn }))
+                Save(_accountsPath, accounts);
             _pending = null;
-            Save();
+            Save(_path, _state);
             return _state.SignedIn;
         }
 
         public void Logout()
         {
             _state.SignedIn = null;
-            Save();
+            Save(_path, _state);
         }
 
         public bool UserLoggedIn() => _state.SignedIn != null;
 
         public UserCredentials GetUserProfile() =>
-            _state.SignedIn != null && _state.Users.TryGetValue(_state.SignedIn, out var user) ? user : null;
+            _state.SignedIn != null && Load<Dictionary<string, UserCredentials>>(_accountsPath).TryGetValue(_state.SignedIn, out var user) ? user : null;
 
         public Task WriteUserProfile(string fullName, string email)
         {
-            if (_state.Users.Any(u => u.Key != _state.SignedIn && string.Equals(u.Value.Email, email, StringComparison.OrdinalIgnoreCase)))
+            var accounts = Load<Dictionary<string, UserCredentials>>(_accountsPath);
+            if (accounts.Any(u => u.Key != _state.SignedIn && string.Equals(u.Value.Email, email, StringComparison.OrdinalIgnoreCase)))
                 throw new FirebaseException(FirebaseErrorTexts.ERROR_EMAIL_ALREADY_IN_USE);
-            var user = GetUserProfile() ?? throw new FirebaseException(FirebaseErrorTexts.ERROR_REQUIRES_RECENT_LOGIN);
+            if (_state.SignedIn == null || !accounts.TryGetValue(_state.SignedIn, out var user))
+                throw new FirebaseException(FirebaseErrorTexts.ERROR_REQUIRES_RECENT_LOGIN);
             user.FullName = fullName;
             user.Email = email;
-            Save();
+            Save(_accountsPath, accounts);
             return Task.CompletedTask;
         }
 
@@ -109,9 +117,11 @@ namespace ESelf.Host
         {
             if (_state.SignedIn == null)
                 throw new FirebaseException(FirebaseErrorTexts.ERROR_REQUIRES_RECENT_LOGIN);
-            _state.Users.Remove(_state.SignedIn);
+            var accounts = Load<Dictionary<string, UserCredentials>>(_accountsPath);
+            accounts.Remove(_state.SignedIn);
+            Save(_accountsPath, accounts);
             _state.SignedIn = null;
-            Save();
+            Save(_path, _state);
             return Task.CompletedTask;
         }
 
@@ -119,16 +129,18 @@ namespace ESelf.Host
 
         private static string UserId(string phoneNumber) => "user" + new string(phoneNumber.Where(char.IsDigit).ToArray());
 
-        private void Save()
+        private static T Load<T>(string path) where T : new() =>
+            File.Exists(path) ? JsonSerializer.Deserialize<T>(File.ReadAllText(path)) : new T();
+
+        private static void Save(string path, object value)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(_path));
-            File.WriteAllText(_path, JsonSerializer.Serialize(_state));
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, JsonSerializer.Serialize(value));
         }
 
         private sealed class State
         {
             public string SignedIn { get; set; }
-            public Dictionary<string, UserCredentials> Users { get; set; } = new Dictionary<string, UserCredentials>();
         }
     }
 }

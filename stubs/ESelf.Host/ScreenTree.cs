@@ -62,7 +62,13 @@ namespace ESelf.Host
         {
             var source = itemsView.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
             if (source.Count == 0)
-                return itemsView.EmptyView is View empty ? new List<View> { empty } : new List<View>();
+            {
+                if (!(itemsView.EmptyView is View empty))
+                    return new List<View>();
+                // As the platform adds it: a logical child of the list, bound to the list's context.
+                empty.Parent = itemsView;
+                return new List<View> { empty };
+            }
 
             // As the platform does once a carousel shows items: the item at its position is current.
             if (itemsView is CarouselView carousel && carousel.CurrentItem == null)

@@ -45,8 +45,9 @@ namespace ESelf.Tests
             var screen = OpenReport(out var user);
 
             screen.Taps("decline_icon", "USUŃ RAPORT");
-            var shown = screen.TapsAway("accept_icon", "USUŃ RAPORT");
-            Assert.Contains("Brak danych.", shown);
+            screen.TapsAway("accept_icon", "USUŃ RAPORT");
+            var shown = screen.Shows("Brak danych.");
+            Assert.DoesNotContain("Podczas ładowania wystąpił problem.", shown);
             Assert.Equal(0, Phone.Get("/api/reports", user).GetArrayLength());
         }
     }

@@ -25,6 +25,7 @@ namespace ESelf.Tests
         static Phone()
         {
             Environment.SetEnvironmentVariable("ESELF_DATA", Path.Combine(Path.GetTempPath(), "eself-tests-" + Guid.NewGuid()));
+            Environment.SetEnvironmentVariable("ESELF_ACCOUNTS", Path.Combine(Environment.GetEnvironmentVariable("ESELF_DATA") + "-accounts", "accounts.json"));
             ESelf.Server.Program.Build().StartAsync().GetAwaiter().GetResult();
             Platform = PlatformServices.Init();
             new Thread(() => Platform.Run(() => { })) { IsBackground = true }.Start();

@@ -107,6 +107,24 @@ namespace ESelf.Tests
         }
 
         [Fact]
+        public void ProfileIsDeletedInsideRequest()
+        {
+            var (screen, user, token) = Phone.OpenToken();
+            Phone.Call(HttpMethod.Post, "/api/profiles", user, new { name = "Dom", firstName = "Ewa", email = "ewa@example.com" });
+            Assert.Equal(HttpStatusCode.Accepted, Send(token, "shopping", "given-name"));
+            screen.ShowsRequest();
+            screen.Taps("Wybierz inny profil", "Użyj tego profilu");
+
+            screen.Taps("#7", "> IMIĘ: Ewa");
+            Assert.Contains("NAZWA PROFILU\nDom", screen.Taps("Usuń profil", "USUŃ PROFIL"));
+            var shown = screen.TapsAway("accept_icon", "USUŃ PROFIL");
+
+            Assert.DoesNotContain("ewa@example.com", shown);
+            Assert.Equal("Główny", Phone.Get("/api/profiles", user)[0].GetProperty("name").GetString());
+            Assert.Equal(1, Phone.Get("/api/profiles", user).GetArrayLength());
+        }
+
+        [Fact]
         public void MainScreenPromptOpensFirstProfile()
         {
             var (screen, user) = Phone.StartUnlocked();

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net.Http;
 using System.Threading;
 using Xamarin.Essentials;
@@ -84,6 +86,7 @@ namespace ESelf.Tests
         {
             var number = Phone.NewNumber();
             Phone.StartSignedIn(number);
+            Directory.Delete(Environment.GetEnvironmentVariable("ESELF_DATA"), true);
             var screen = Phone.Start();
 
             screen.SignIn(number);

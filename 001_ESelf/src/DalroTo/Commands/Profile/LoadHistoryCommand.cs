@@ -56,7 +56,8 @@ namespace ESelf.Commands.Profile
                 {
                     _history.Add(report);
                 }
-                _baseViewModel.SetOperationStatus(LayoutState.None);
+                // An empty history shows the list's "no data" text.
+                _baseViewModel.SetOperationStatus(_history.Count == 0 ? LayoutState.Empty : LayoutState.None);
                 // Subscribers receive the same collection instance that views are bound to, not a
                 // copy.
                 RaiseHistoryLoaded(_history);

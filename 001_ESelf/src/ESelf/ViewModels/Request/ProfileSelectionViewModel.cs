@@ -10,6 +10,7 @@ using ESelf.Services;
 using ESelf.ViewModels.Base;
 using ESelf.ViewModels.Main;
 using ESelf.ViewModels.Profiles;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 
 namespace ESelf.ViewModels.Request
@@ -71,7 +72,12 @@ namespace ESelf.ViewModels.Request
             States.PropertyChanged += CreateViewModels;
             LoadUserProfilesCommand = new LoadUserProfilesCommand(this, ServicesProvider.ResolveType<IProfileService>(), true);
             NavigateToCreateCommand = new Command(() => States.CreationMode());
-            NavigateToEditCommand = new Command(() => States.EditMode());
+            NavigateToEditCommand = new Command(() =>
+            {
+                // The edit mode reloads the list, which restores the selection from this key.
+                Preferences.Set("Storage.LastSelectedProfile ", CurrentProfile.Id);
+                States.EditMode();
+            });
             NavigationPopToRootCommand = new NavigationPopToRootCommand(view, this);
             // CurrentProfile must not be null when this runs, because its Id is read.
             SelectProfileCommand = new Command(() => NavigationPopToRootCommand.Execute(CurrentProfile.Id));    
