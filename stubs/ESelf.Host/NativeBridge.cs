@@ -81,7 +81,7 @@ namespace ESelf.Host
             if (smsCode != _pending.Value.Code)
                 throw new FirebaseException(FirebaseErrorTexts.ERROR_INVALID_VERIFICATION_CODE);
             _state.SignedIn = UserId(_pending.Value.Phone);
-            var accounts = Load<Dictionary<string, UserCredentials>>(_accountsPath);
+            var accounts = Accounts();
             if (accounts.TryAdd(_state.SignedIn, new UserCredentials { Token = _state.SignedIn }))
                 Save(_accountsPath, accounts);
             _pending = null;
@@ -98,11 +98,11 @@ namespace ESelf.Host
         public bool UserLoggedIn() => _state.SignedIn != null;
 
         public UserCredentials GetUserProfile() =>
-            _state.SignedIn != null && Load<Dictionary<string, UserCredentials>>(_accountsPath).TryGetValue(_state.SignedIn, out var user) ? user : null;
+            _state.SignedIn != null && Accounts().TryGetValue(_state.SignedIn, out var user) ? user : null;
 
         public Task WriteUserProfile(string fullName, string email)
         {
-            var accounts = Load<Dictionary<string, UserCredentials>>(_accountsPath);
+            var accounts = Accounts();
             if (accounts.Any(u => u.Key != _state.SignedIn && string.Equals(u.Value.Email, email, StringComparison.OrdinalIgnoreCase)))
                 throw new FirebaseException(FirebaseErrorTexts.ERROR_EMAIL_ALREADY_IN_USE);
             if (_state.SignedIn == null || !accounts.TryGetValue(_state.SignedIn, out var user))
@@ -117,7 +117,7 @@ namespace ESelf.Host
         {
             if (_state.SignedIn == null)
                 throw new FirebaseException(FirebaseErrorTexts.ERROR_REQUIRES_RECENT_LOGIN);
-            var accounts = Load<Dictionary<string, UserCredentials>>(_accountsPath);
+            var accounts = Accounts();
             accounts.Remove(_state.SignedIn);
             Save(_accountsPath, accounts);
             _state.SignedIn = null;
@@ -128,6 +128,9 @@ namespace ESelf.Host
         public Task<string> GetToken() => Task.FromResult(_state.SignedIn);
 
         private static string UserId(string phoneNumber) => "user" + new string(phoneNumber.Where(char.IsDigit).ToArray());
+
+        /// <summary>The service's accounts, read afresh: another phone may have changed them.</summary>
+        private Dictionary<string, UserCredentials> Accounts() => Load<Dictionary<string, UserCredentials>>(_accountsPath);
 
         private static T Load<T>(string path) where T : new() =>
             File.Exists(path) ? JsonSerializer.Deserialize<T>(File.ReadAllText(path)) : new T();

@@ -68,7 +68,6 @@ namespace ESelf.Tests
             screen.Taps("Usuń profil", "USUŃ PROFIL");
             Assert.DoesNotContain("Praca", screen.TapsAway("accept_icon", "USUŃ PROFIL"));
             Assert.Equal(1, Phone.Get("/api/profiles", user).GetArrayLength());
-            Assert.Equal(1, Phone.Get("/api/profiles", user).GetArrayLength());
         }
     }
 }

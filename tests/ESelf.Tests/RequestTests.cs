@@ -120,8 +120,9 @@ namespace ESelf.Tests
             var shown = screen.TapsAway("accept_icon", "USUŃ PROFIL");
 
             Assert.DoesNotContain("ewa@example.com", shown);
-            Assert.Equal("Główny", Phone.Get("/api/profiles", user)[0].GetProperty("name").GetString());
-            Assert.Equal(1, Phone.Get("/api/profiles", user).GetArrayLength());
+            var profiles = Phone.Get("/api/profiles", user);
+            Assert.Equal(1, profiles.GetArrayLength());
+            Assert.Equal("Główny", profiles[0].GetProperty("name").GetString());
         }
 
         [Fact]
