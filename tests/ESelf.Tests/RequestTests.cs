@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace ESelf.Tests
@@ -115,11 +116,16 @@ namespace ESelf.Tests
             screen.ShowsRequest();
             screen.Taps("Wybierz inny profil", "Użyj tego profilu");
 
-            screen.Taps("#7", "> IMIĘ: Ewa");
+            // As a user finds the card and reads the panel: the list behind them reloads meanwhile,
+            // and a busy list skips the tap.
+            System.Threading.Thread.Sleep(1500);
+            var edit = Regex.Match(screen.Shows("ewa@example.com"), "NAZWA PROFILU\nDom\n(#\\d+):").Groups[1].Value;
+            screen.Taps(edit, "> IMIĘ: Ewa");
             Assert.Contains("NAZWA PROFILU\nDom", screen.Taps("Usuń profil", "USUŃ PROFIL"));
-            var shown = screen.TapsAway("accept_icon", "USUŃ PROFIL");
+            System.Threading.Thread.Sleep(1500);
+            screen.TapsAway("accept_icon", "USUŃ PROFIL");
 
-            Assert.DoesNotContain("ewa@example.com", shown);
+            screen.Leaves("ewa@example.com");
             var profiles = Phone.Get("/api/profiles", user);
             Assert.Equal(1, profiles.GetArrayLength());
             Assert.Equal("Główny", profiles[0].GetProperty("name").GetString());
