@@ -89,21 +89,27 @@ namespace ESelf.Tests
             screen.Shows("Zrób błyskawiczne zakupy ONLINE");
         }
 
-        /// <summary>A signed-in user unlocked with the PIN: the main screen.</summary>
+        /// <summary>A signed-in user unlocked with the PIN: the main screen, once the PIN screen has slid away.</summary>
+        /// <remarks>
+        /// Each slide ends by clearing every screen above the one it brought in, so a screen
+        /// opened before the slide ends is cleared away with it.
+        /// </remarks>
         public static (Screen Screen, string User) StartUnlocked()
         {
             var (screen, user) = StartSignedIn();
             screen.EnterPin("1234");
             screen.Shows("kliknij TU");
+            screen.Leaves("Zaloguj podając PIN");
             return (screen, user);
         }
 
-        /// <summary>A signed-in user unlocked, on the token screen.</summary>
+        /// <summary>A signed-in user unlocked, on the token screen once the main screen has slid away.</summary>
         public static (Screen Screen, string User, string Token) OpenToken()
         {
             var (screen, user) = StartUnlocked();
             screen.Taps("fingerprint_and_circle");
             screen.Shows("Twój TOKEN:");
+            screen.Leaves("fingerprint_and_circle");
             var token = Token(screen.Shows("-"));
             Assert.Matches("^\\d{6}$", token);
             return (screen, user, token);
