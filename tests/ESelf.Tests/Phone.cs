@@ -171,6 +171,8 @@ namespace ESelf.Tests
 
         /// <summary>
         /// Taps TEXT until the screen shows what the tap leads to; a busy screen ignores a tap.
+        /// Then waits as a user reads the new screen: the slide that brought it in clears, when it
+        /// ends, any screen opened above it.
         /// </summary>
         public static string Taps(this Screen screen, string text, string then) =>
             screen.Taps(text, shown => shown.Contains(then), $"'{then}' not on the screen");
@@ -189,7 +191,10 @@ namespace ESelf.Tests
                     Thread.Sleep(200);
                     var shown = screen.Render();
                     if (until(shown))
+                    {
+                        Thread.Sleep(1000);
                         return shown;
+                    }
                 }
             }
             Assert.Fail($"{failure}:\n{screen.Render()}");
