@@ -171,8 +171,6 @@ namespace ESelf.Tests
 
         /// <summary>
         /// Taps TEXT until the screen shows what the tap leads to; a busy screen ignores a tap.
-        /// Then waits as a user reads the new screen: the slide that brought it in clears, when it
-        /// ends, any screen opened above it.
         /// </summary>
         public static string Taps(this Screen screen, string text, string then) =>
             screen.Taps(text, shown => shown.Contains(then), $"'{then}' not on the screen");
@@ -181,6 +179,10 @@ namespace ESelf.Tests
         public static string TapsAway(this Screen screen, string text, string gone) =>
             screen.Taps(text, shown => !shown.Contains(gone), $"'{gone}' stays on the screen");
 
+        /// <summary>
+        /// Taps TEXT until UNTIL holds, then waits as a user reads the new screen: the slide that
+        /// brought it in clears, when it ends, any screen opened above it.
+        /// </summary>
         private static string Taps(this Screen screen, string text, Func<string, bool> until, string failure)
         {
             for (var i = 0; i < 20; i++)
