@@ -60,6 +60,26 @@ namespace ESelf.Tests
             Assert.Equal(0, Phone.Get("/api/reports", user).GetArrayLength());
         }
 
+        [Fact]
+        public void RequestRefusedByServerIsNotConfirmed()
+        {
+            var (screen, user, token) = Phone.OpenToken();
+            Phone.Call(HttpMethod.Post, "/api/profiles", user, new { name = "Praca", firstName = "Jan" });
+            Assert.Equal(HttpStatusCode.Accepted, Send(token, "shopping", "given-name"));
+            Assert.Contains("Praca", screen.ShowsRequest());
+            Phone.Call(HttpMethod.Delete, "/api/profiles/" + Phone.Get("/api/profiles", user)[1].GetProperty("id").GetInt32(), user);
+
+            screen.EnterPin("1234");
+            screen.Taps("accept_icon");
+            screen.Leaves("Odszyfrowywanie sejfu..");
+            System.Threading.Thread.Sleep(3000);
+
+            var shown = screen.Render();
+            Assert.DoesNotContain("POTWIERDZENIE", shown);
+            Assert.Contains("UDOSTĘPNIENIE DANYCH DO ZAKUPU", shown);
+            Assert.Equal(0, Phone.Get("/api/reports", user).GetArrayLength());
+        }
+
         /// <summary>The number of the n-th button reading TEXT, as "#N".</summary>
         private static string Nth(string shown, string text, int n) =>
             "#" + System.Text.RegularExpressions.Regex.Matches(shown, $"\\[#(\\d+) {text}\\]")[n - 1].Groups[1].Value;

@@ -25,6 +25,8 @@ namespace ESelf.Tests
             screen.Shows("Podaj numer telefonu");
 
             screen.Type(1, "12345");
+            Assert.Contains("[#2 Dalej] (disabled)", screen.Render());
+            Assert.True(screen.Type(1, "--"));
 
             Assert.Contains("[#2 Dalej] (disabled)", screen.Render());
         }

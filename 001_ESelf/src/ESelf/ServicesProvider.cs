@@ -42,13 +42,14 @@ namespace ESelf
 
             // A collected instance is dropped and rebuilt through recursion; the rebuild adds a
             // fresh entry, so the second pass returns it.
-            if (_services[typeof(T)].Target == null)
+            var target = _services[typeof(T)].Target;
+            if (target == null)
             {
                 _services.Remove(typeof(T));
                 return Resolve<T>();
             }
             
-            return (T)_services[typeof(T)].Target;
+            return (T)target;
         }
         
         public void ClearStates()

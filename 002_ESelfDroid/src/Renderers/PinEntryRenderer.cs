@@ -43,7 +43,7 @@ namespace ESelf.Droid.Renderers
                     Control.KeyListener = this;
                 }
 
-                this.entry = (Control.ToView() as PinEntry);
+                this.entry = (Element as PinEntry) ?? this.entry;
             }
 
             // HandleKey reads and writes this element; a null NewElement keeps the previous one.

@@ -56,7 +56,7 @@ namespace ESelf.Behaviours
                             nextElement.Focus();
                             if (nextElement is Entry entrye)
                             {
-                                entrye.CursorPosition = entrye.Text.Length;
+                                entrye.CursorPosition = entrye.Text?.Length ?? 0;
                             }
                         }
                     }

@@ -27,10 +27,9 @@ namespace ESelf.Views
         {
             var animation = new Animation();
 
-            // Both halves span the whole 0-1 time range, so they overlap instead of running one
-            // after the other.
-            animation.WithConcurrent(f => Opacity = f, 0.2, 1, Easing.Linear, 0, 1);
-            animation.WithConcurrent(f => Opacity = f, 1, 0.2, Easing.Linear, 0, 1);
+            // The first half fades in, the second fades out again.
+            animation.WithConcurrent(f => Opacity = f, 0.2, 1, Easing.Linear, 0, 0.5);
+            animation.WithConcurrent(f => Opacity = f, 1, 0.2, Easing.Linear, 0.5, 1);
 
             // A one-second cycle that repeats until the animation is aborted or the view goes
             // away.

@@ -76,22 +76,6 @@ namespace ESelf.Models
         {
             var hash = new HashCode();
             hash.Add(Id);
-            hash.Add(Shop);
-            hash.Add(DateOfTransaction);
-            hash.Add(TheRightToBeForgotten);
-            hash.Add(ReportType);
-            hash.Add(FirstName);
-            hash.Add(LastName);
-            hash.Add(Email);
-            hash.Add(PhoneNumber);
-            hash.Add(Country);
-            hash.Add(City);
-            hash.Add(PostCode);
-            hash.Add(Street);
-            hash.Add(BuildingNumber);
-            hash.Add(ApartmentNumber);
-            hash.Add(ApartmentNumberWithDahs);
-            hash.Add(FullAddress);
             return hash.ToHashCode();
         }
     }

@@ -54,7 +54,7 @@ namespace ESelf.Models
         /// Yields "/ " plus the apartment number, or an empty string when there is none, so the
         /// address text never shows a lone slash.
         /// </summary>
-        private string ApartmentNumberWithDahs => !string.IsNullOrEmpty(this.ApartmentNumber) ? "/ " + this.ApartmentNumber : "";
+        private string ApartmentNumberWithDahs => !string.IsNullOrWhiteSpace(this.ApartmentNumber) ? "/ " + this.ApartmentNumber : "";
         public bool IsNotNull => !this.IsNull;
         /// <summary>
         /// True only when every part of the address is blank or whitespace; one filled part is

@@ -41,6 +41,8 @@ namespace ESelf.Views
                 // Hiding runs twice as fast as showing, 250 ms against 500 ms.
                 await Task.WhenAll(headingText.FadeTo(0, 250, Easing.CubicInOut), logo.AnimateDoublePropertyTo(v => logo.HeightRequest = v, logo.Height, SmallLogo, 250, Easing.CubicInOut));
                 headingText.IsVisible = false;
+                // Shown again if the setting turned back to visible while the heading hid.
+                if (controller.Visible) ChangeVisibility(sender, e);
             }
         }
     }

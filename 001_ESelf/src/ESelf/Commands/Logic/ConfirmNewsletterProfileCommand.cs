@@ -61,13 +61,17 @@ namespace ESelf.Commands.Logic
                     {
                         await _hub.Stop();
                         // With a starting value of 2 the first hub error retries once; later
-                        // errors stop the hub and are swallowed.
+                        // errors stop the hub and are rethrown, so the caller does not go on.
                         if (--_retryLimit > 0)
                         {
                             // Must be cleared before recursing, or the IsBusy guard would turn the
                             // retry into a no-op.
                             _baseViewModel.IsBusy = false;
                             await ExecuteAsync(parameter);
+                        }
+                        else
+                        {
+                            throw;
                         }
                     }
                     catch (Exception ex)

@@ -19,16 +19,11 @@ namespace ESelf.Commands.Logic
         }
 
         /// <summary>
-        /// Allows only non-blank strings, yet ExecuteAsync acts only on a CountryModel, so the two
-        /// check different parameter types.
+        /// Allows only a CountryModel, the one parameter ExecuteAsync acts on.
         /// </summary>
         public override bool CanExecute(object parameter)
         {
-            if (parameter is string input)
-            {
-                return !string.IsNullOrWhiteSpace(input);
-            }
-            return false;
+            return parameter is CountryModel;
         }
 
         public override async Task ExecuteAsync(object parameter = null)

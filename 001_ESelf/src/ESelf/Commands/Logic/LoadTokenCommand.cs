@@ -58,11 +58,11 @@ namespace ESelf.Commands.Logic
                     if (--_retryLimit > 0)
                     {
                         _baseViewModel.IsBusy = false;
-                        // The retry is awaited before the toast below, so the "retrying" message
-                        // appears only after the retry has finished.
-                        await ExecuteAsync(parameter);
-
+                        // The "retrying" message shows before the retry, which may replace it with
+                        // its own toast.
                         _userDialogs.Toast("Wygenerowanie tokenu nie powiodło się! Ponawianie próby.. ");
+
+                        await ExecuteAsync(parameter);
                     }
                     else
                     {

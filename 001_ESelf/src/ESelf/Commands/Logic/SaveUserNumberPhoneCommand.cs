@@ -34,11 +34,10 @@ namespace ESelf.Commands.Logic
             if (parameter is string rawPhoneNumber && rawPhoneNumber?.Length > 1)
             {
                 string formatted = "+" + _baseViewModel.SelectedCountry.CountryCode + rawPhoneNumber?.Replace("-", "");
-                // int.Parse throws if the country code is not numeric, and Parse can throw on bad
-                // input, so CanExecute itself can throw.
+                // int.Parse throws if the country code is not numeric; text that does not parse as
+                // a number, such as "--", is not possible.
                 string region = _phoneNumberUtil.GetRegionCodeForCountryCode(int.Parse(_baseViewModel.SelectedCountry.CountryCode));
-                PhoneNumber result = _phoneNumberUtil.Parse(formatted, region);
-                return _phoneNumberUtil.IsPossibleNumber(result);
+                return _phoneNumberUtil.IsPossibleNumber(formatted, region);
             }
             return false;
         }

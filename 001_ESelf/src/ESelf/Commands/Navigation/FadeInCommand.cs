@@ -30,11 +30,10 @@ namespace ESelf.Commands.Navigation
             try
             {
 
-                // Does not call GetMasterGrid, so the keyboard is not hidden here, and Target is
-                // made with new(), so SetTargetFactory has no effect.
+                // Does not call GetMasterGrid, so the keyboard is not hidden here.
                 var masterGrid = _view.Parent as Grid;
 
-                var newView = new Target();
+                var newView = TargetFactory();
                 await this.RaiseBeforeAnimation(newView);
                 var hideOldViewTask = CreateFadeOutTask(_view);
                 InsertView(newView, masterGrid);

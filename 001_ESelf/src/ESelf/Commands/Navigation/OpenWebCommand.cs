@@ -37,7 +37,7 @@ namespace ESelf.Commands.Navigation
                     var confirm = await _userDialogs.ConfirmAsync("Zostaniesz teraz przekierowany do przeglądarki WWW.");
                     if (confirm)
                     {
-                        if (!url.Contains("http"))
+                        if (!url.StartsWith("http"))
                         {
                             url = "http://" + url;
                         }

@@ -85,10 +85,9 @@ namespace ESelf.ViewModels.Onboarding
                 {
                     value = value?.LastOrDefault().ToString();
                 }
-                // Code is raised before the new value is stored, and Incorrect is not cleared
-                // here.
-                OnPropertyChanged(nameof(Code));
+                // Incorrect is not cleared here.
                 SetProperty(ref _fourthChar, value);
+                OnPropertyChanged(nameof(Code));
             }
         }
 
