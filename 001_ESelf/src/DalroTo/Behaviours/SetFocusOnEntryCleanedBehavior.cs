@@ -49,7 +49,7 @@ namespace ESelf.Behaviours
                     }
 
                     // Fires only on a transition from non-empty to empty.
-                    if (e.NewTextValue?.Length == 0 && e.OldTextValue.Length > 0)
+                    if (e.NewTextValue?.Length == 0 && e.OldTextValue?.Length > 0)
                     {
                         if (entry?.GetValue(PreviousElementProperty) is VisualElement nextElement)
                         {
