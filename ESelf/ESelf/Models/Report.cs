@@ -49,7 +49,7 @@ namespace ESelf.Models
         /// <summary>
         /// Empty when there is no apartment number, so the address shows no stray slash.
         /// </summary>
-        private string ApartmentNumberWithDahs
+        private string ApartmentNumberWithDash
         {
             get
             {
@@ -64,7 +64,7 @@ namespace ESelf.Models
         /// Example: Street "A", BuildingNumber "5", ApartmentNumber "2", PostCode "00-001", City
         /// "B" gives "A 5  / 2 \r\n00-001 \r\nB".
         /// </summary>
-        public string FullAddress => Street + " " + BuildingNumber + "  " + ApartmentNumberWithDahs + " \r\n" + PostCode + " \r\n" + City;
+        public string FullAddress => Street + " " + BuildingNumber + "  " + ApartmentNumberWithDash + " \r\n" + PostCode + " \r\n" + City;
 
         public override bool Equals(object obj)
         {

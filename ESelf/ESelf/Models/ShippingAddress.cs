@@ -54,7 +54,7 @@ namespace ESelf.Models
         /// Yields "/ " plus the apartment number, or an empty string when there is none, so the
         /// address text never shows a lone slash.
         /// </summary>
-        private string ApartmentNumberWithDahs => !string.IsNullOrWhiteSpace(this.ApartmentNumber) ? "/ " + this.ApartmentNumber : "";
+        private string ApartmentNumberWithDash => !string.IsNullOrWhiteSpace(this.ApartmentNumber) ? "/ " + this.ApartmentNumber : "";
         public bool IsNotNull => !this.IsNull;
         /// <summary>
         /// True only when every part of the address is blank or whitespace; one filled part is
@@ -62,7 +62,7 @@ namespace ESelf.Models
         /// </summary>
         public bool IsNull => string.IsNullOrWhiteSpace(this.Street) &&
                               string.IsNullOrWhiteSpace(this.BuildingNumber) &&
-                              string.IsNullOrWhiteSpace(this.ApartmentNumberWithDahs) &&
+                              string.IsNullOrWhiteSpace(this.ApartmentNumberWithDash) &&
                               string.IsNullOrWhiteSpace(this.PostalCode) &&
                               string.IsNullOrWhiteSpace(this.City);
         
@@ -74,7 +74,7 @@ namespace ESelf.Models
         {
             // string.Join keeps the separators for empty parts, so "Main", "5", "" gives "Main 5 "
             // with a trailing space.
-            string street = string.Join(" ", this.Street, this.BuildingNumber, this.ApartmentNumberWithDahs);
+            string street = string.Join(" ", this.Street, this.BuildingNumber, this.ApartmentNumberWithDash);
             string location = string.Join(" ", this.PostalCode, this.City);
             return string.IsNullOrWhiteSpace(location) ? street : street + " \r\n " + location;
         }
@@ -104,7 +104,7 @@ namespace ESelf.Models
             hashCode.Add(this.ApartmentNumber);
             hashCode.Add(this.PostalCode);
             hashCode.Add(this.City);
-            hashCode.Add(this.ApartmentNumberWithDahs);
+            hashCode.Add(this.ApartmentNumberWithDash);
             hashCode.Add(this.IsNotNull);
             hashCode.Add(this.IsNull);
             return hashCode.ToHashCode();

@@ -123,7 +123,7 @@ namespace ESelf.Popups
                                                country.CountryCode.Contains(SearchBar.Text, System.StringComparison.InvariantCultureIgnoreCase))
                 : s_countries;
 
-            countries.ForEach(сountry => VisibleCountries.Add(сountry));
+            countries.ForEach(country => VisibleCountries.Add(country));
         }
 
         private void CommonCountriesList_SelectionChanged(object sender, SelectionChangedEventArgs e)

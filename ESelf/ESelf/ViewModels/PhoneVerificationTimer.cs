@@ -43,11 +43,11 @@ namespace ESelf.ViewModels
         {
             var now = DateTime.Now;
 
-            var timeSpand = TargetTime.Subtract(now);
+            var timeLeft = TargetTime.Subtract(now);
 
             // The mm:ss format drops hours, so any gap of an hour or more would show only its
             // minutes part.
-            TimeText = $"Przed ponownym przesłaniem odczekaj: <b>{timeSpand:mm\\:ss}</b>";
+            TimeText = $"Przed ponownym przesłaniem odczekaj: <b>{timeLeft:mm\\:ss}</b>";
 
             // TimeText becomes null at expiry, which lets bindings hide the countdown.
             if (TargetTime < DateTime.Now)

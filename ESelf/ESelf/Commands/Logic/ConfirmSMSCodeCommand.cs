@@ -26,12 +26,12 @@ namespace ESelf.Commands.Logic
         {
             if (_baseViewModel.IsBusy == false)
             {
-                if (parameter is string rawPhoneNumber)
+                if (parameter is string smsCode)
                 {
                     _baseViewModel.IsBusy = true;
                     try
                     {
-                        await _phoneLoginService.VerifySMS(rawPhoneNumber);
+                        await _phoneLoginService.VerifySMS(smsCode);
                     }
                     catch (FirebaseException ex)
                     {

@@ -60,18 +60,17 @@ namespace ESelf.Commands.Logic
                         _userService.SendPin(code)
                         );
 
-                    var profileExistsTask = _profileService.GetProfiles();
+                    var profilesTask = _profileService.GetProfiles();
                     var reportTask = _historyService.GetReports();
 
-                    await Task.WhenAll(reportTask, profileExistsTask);
+                    await Task.WhenAll(reportTask, profilesTask);
 
                     // First() throws if GetProfiles returns no profiles, and the loggedIn flag
                     // below is then never set.
-                    var intro = profileExistsTask.Result.First();
-                    intro.SetFilledStatus(FieldNames.AllFields);
+                    var firstProfile = profilesTask.Result.First();
+                    firstProfile.SetFilledStatus(FieldNames.AllFields);
 
-                    await Task.WhenAll(
-                        _personalDataService.SetProfilePrepared(profileExistsTask.Result.Count > 1 || intro.Filled));
+                    await _personalDataService.SetProfilePrepared(profilesTask.Result.Count > 1 || firstProfile.Filled);
 
                     // Set last, so it becomes true only after every step above has succeeded.
                     Preferences.Set("loggedIn", true);

@@ -13,7 +13,7 @@ namespace ESelf.Commands.Navigation
     /// </summary>
     public class NavigateToSelectedShoppingProfileConfirmationCommand : SlideFromLeftCommand<ContentView, ShoppingConfirmationView>
     {
-        private WeakReference<ShoppingProfileAndDtoModel> _ShoppingProfileAndDtoModel;
+        private WeakReference<ShoppingProfileAndDtoModel> _shoppingProfileAndDtoModel;
 
         public NavigateToSelectedShoppingProfileConfirmationCommand(ContentView view, BaseViewModel baseViewModel)
             : base(view, baseViewModel)
@@ -37,7 +37,7 @@ namespace ESelf.Commands.Navigation
         {
             // When nothing is stored or the target has been collected, the comparison with true
             // fails and no view is built.
-            if (this._ShoppingProfileAndDtoModel?.TryGetTarget(out var data) == true)
+            if (this._shoppingProfileAndDtoModel?.TryGetTarget(out var data) == true)
             {
                 return new ShoppingConfirmationView(data);
             }
@@ -50,7 +50,7 @@ namespace ESelf.Commands.Navigation
             // Other parameter types finish at once without running any transition.
             if (parameter is ShoppingProfileAndDtoModel dtoModel)
             {
-                this._ShoppingProfileAndDtoModel = new WeakReference<ShoppingProfileAndDtoModel>(dtoModel);
+                this._shoppingProfileAndDtoModel = new WeakReference<ShoppingProfileAndDtoModel>(dtoModel);
                 return base.ExecuteAsync(parameter);
             }
 

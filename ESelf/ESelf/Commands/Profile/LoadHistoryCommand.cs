@@ -32,16 +32,16 @@ namespace ESelf.Commands.Profile
 
         private readonly ICollection<Report> _history;
 
-        private readonly IHistoryService _HistoryService;
+        private readonly IHistoryService _historyService;
 
         public LoadHistoryCommand(
             IBaseViewModel baseViewModel,
-            ICollection<Report> profiles,
-            IHistoryService profileService)
+            ICollection<Report> history,
+            IHistoryService historyService)
         {
             _baseViewModel = baseViewModel;
-            _history = profiles;
-            _HistoryService = profileService;
+            _history = history;
+            _historyService = historyService;
         }
 
         public async override Task ExecuteAsync(object parameter = null)
@@ -52,7 +52,7 @@ namespace ESelf.Commands.Profile
                 // The shared collection is cleared before awaiting, so bound views show it empty
                 // while the request runs; on failure it stays empty.
                 _history.Clear();
-                foreach (var report in await _HistoryService.GetReports())
+                foreach (var report in await _historyService.GetReports())
                 {
                     _history.Add(report);
                 }

@@ -18,9 +18,9 @@ namespace ESelf.ViewModels.History
         public ICommand NavigateToHistoryCommand { get; }
         public ICommand DeleteAndNavigateToHistoryCommand { get; }
         
-        public ReportDeletionViewModel(ContentView view,Report Report)
+        public ReportDeletionViewModel(ContentView view,Report report)
         {
-            this.Report = Report;
+            this.Report = report;
             NavigateToHistoryCommand = new NavigateToHistoryCommand(view, this, Main, ServicesProvider.ResolveType<IPersonalDataService>());
             var deleteReportEntry = new DeleteReportEntryCommand(this, Report, ServicesProvider.ResolveType<IHistoryService>());
             // Deletes the entry first, then returns to the history list.

@@ -19,9 +19,9 @@ namespace ESelf.ViewModels.History
         public ICommand OpenMailCommand { get; }
         public ICommand OpenWebCommand { get; }
 
-        public ReportViewModel(ContentView view,Report Report)
+        public ReportViewModel(ContentView view,Report report)
         {
-            this.Report = Report;
+            this.Report = report;
             OpenWebCommand = new OpenWebCommand(this, UserDialogs.Instance);
             OpenMailCommand = new OpenMailCommand(this, UserDialogs.Instance);
             NavigateToHistoryCommand = new NavigateToHistoryCommand(view, this,Main, ServicesProvider.ResolveType<IPersonalDataService>());

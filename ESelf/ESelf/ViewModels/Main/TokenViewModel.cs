@@ -27,7 +27,7 @@ namespace ESelf.ViewModels.Main
         public ICommand BackToMainScreenCommand { get; }
         public ICommand CheckIfUserHasProfilesCommand { get; }
         public ICommand FadeToMainScreenCommand { get; }
-        public ICommand NavigateToConfirmShoppingProfileCommand { get; }
+        public ICommand NavigateToConfirmTransactionCommand { get; }
 
         /// <summary>
         /// Subscribe is separate from the constructor so the owner can attach and detach hub events
@@ -48,7 +48,7 @@ namespace ESelf.ViewModels.Main
             FadeToMainScreenCommand = new FadeToMainScreenCommand(view, this);
             // Clears the tokens before fading back, so leaving never leaves a code active.
             BackToMainScreenCommand = new ExecuteMultipleCommandsAtOnceCommand(ClearTokensCommand, FadeToMainScreenCommand);
-            NavigateToConfirmShoppingProfileCommand = new NavigateToConfirmTranscationCommand(view,this);
+            NavigateToConfirmTransactionCommand = new NavigateToConfirmTranscationCommand(view,this);
             // When the countdown ends, this view returns to the main screen.
             TokenData.TokenExpired += TokenExpired;
         }
@@ -78,12 +78,12 @@ namespace ESelf.ViewModels.Main
         {
             // Shopping and newsletter requests both go to the same confirmation command, which
             // receives the request object unchanged.
-            NavigateToConfirmShoppingProfileCommand.Execute(obj);
+            NavigateToConfirmTransactionCommand.Execute(obj);
         }
 
         private void NewsletterRequest(NewsletterTransactionRequestForMobileDTO obj)
         {
-            NavigateToConfirmShoppingProfileCommand.Execute(obj);
+            NavigateToConfirmTransactionCommand.Execute(obj);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace ESelf.ViewModels.Onboarding
 
         private IBaseAsyncCommand _loadHistoryCommand { get; }
 
-        private IBaseAsyncCommand _slideFromTopCommand { get; }
+        private IBaseAsyncCommand _navigateToMainPersonalScreenCommand { get; }
         private IBaseAsyncCommand _loadUserProfilesCommand { get; }
 
         public OnboardingLoginWithPinViewModel(OnboardingLoginWithPinView view)
@@ -41,7 +41,7 @@ namespace ESelf.ViewModels.Onboarding
                                                     ServicesProvider.ResolveType<IHistoryService>());
             _loadUserProfilesCommand = new SyncUserProfilesCommand(ServicesProvider.ResolveType<IProfileService>());
 
-            _slideFromTopCommand = new SlideFromLeftCommand<OnboardingLoginWithPinView, MainPersonalScreenView>(view, this);
+            _navigateToMainPersonalScreenCommand = new SlideFromLeftCommand<OnboardingLoginWithPinView, MainPersonalScreenView>(view, this);
 
             VerifyUserPinCommand = new VerifyUserPinCommand(this, PinViewModel, ServicesProvider.ResolveType<IPersonalDataService>(), UserDialogs.Instance);
 
@@ -64,7 +64,7 @@ namespace ESelf.ViewModels.Onboarding
                 (
                     _loadHistoryCommand.ExecuteAsync(),
                     _loadUserProfilesCommand.ExecuteAsync(),
-                    _slideFromTopCommand.ExecuteAsync()
+                    _navigateToMainPersonalScreenCommand.ExecuteAsync()
                 );
         }
 

@@ -4,7 +4,6 @@ using ESelf.Views.Base;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using RequestForAccessPageModel = ESelf.ViewModels.Request.ShoppingConfirmationViewModel;
 
 namespace ESelf.Views.Request
 {
@@ -23,7 +22,7 @@ namespace ESelf.Views.Request
         public ShoppingConfirmationView(ShoppingProfileAndDtoModel dto) : this()
         {
             // The page passes itself to the view model alongside the shared-data model.
-            BindingContext = new RequestForAccessPageModel(this, dto);
+            BindingContext = new ShoppingConfirmationViewModel(this, dto);
         }
     }
 }
