@@ -70,7 +70,7 @@ namespace ESelf.Droid.Renderers
                 c = (char)(48 + ((int)key - (int)Keycode.Num0));
             }
 
-            return c.ToString() ?? "";
+            return c.ToString();
         }
 
         public override bool OnKeyDown(Keycode keyCode, KeyEvent e)

@@ -14,9 +14,8 @@ namespace ESelf.Converters
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value is DateTime)
+            if (value is DateTime dt)
             {
-                DateTime dt = (DateTime)value;
                 // The value is shown in local time; a value whose Kind is Local is left as is.
                 DateTime dateTime = dt.ToLocalTime();
 

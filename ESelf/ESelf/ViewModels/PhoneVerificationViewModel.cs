@@ -189,7 +189,7 @@ namespace ESelf.ViewModels
 
             // Submits the code straight away, so a code received automatically needs no button
             // press.
-            ConfirmSMSCodeCommand.Execute(new string(Code));
+            ConfirmSMSCodeCommand.Execute(Code);
         }
 
         /// <summary>

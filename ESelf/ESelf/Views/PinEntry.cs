@@ -92,11 +92,11 @@ namespace ESelf.Views
                 SetValue(TextProperty, value.First().ToString());
                 if (NextElement != null)
                 {
-                    NextElement.Text = value[1].ToString() ?? "";
+                    NextElement.Text = value[1].ToString();
                     NextElement.Focus();
                 }
 
-                NextCommand?.Execute(NextCommandParameter ?? null);
+                NextCommand?.Execute(NextCommandParameter);
             }
             else if(value?.Length == 1)
             {
@@ -106,7 +106,7 @@ namespace ESelf.Views
                 if (Text?.Length > 0)
                 {
                     NextElement?.Focus();
-                    NextCommand?.Execute(NextCommandParameter ?? null);
+                    NextCommand?.Execute(NextCommandParameter);
                 }
             }
             else

@@ -71,8 +71,7 @@ namespace ESelf.Commands.Navigation
         protected Grid GetMasterGrid(ContentView view)
         {
             App.Current.Bridge.HideKeyboard();
-            var masterGrid = view.Parent as Grid;
-            return masterGrid;
+            return view.Parent as Grid;
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace ESelf.ViewModels.Request
             SendedTime = DateTime.Now;
             // Always 1 January of the year six years from now; for example, a request sent during
             // 2024 gives 1 January 2030.
-            ForbiddenTime = new DateTime((DateTime.Now.AddYears(yearsToAdd).Year), 1, 1);
+            ForbiddenTime = new DateTime(DateTime.Now.AddYears(yearsToAdd).Year, 1, 1);
             NewsletterProfileAndDtoModel = dto;
             NavigateToMainPageCommand = new NavigateToMainPersonalScreenCommand(view, this);
         }

@@ -261,8 +261,7 @@ namespace ESelf.Views.Other
             {
                 // The implicit OnPlatform<T> conversion picks the current platform's value; a
                 // plain cast would fail on an OnPlatform resource.
-                T platformValue = onPlatform;
-                return platformValue;
+                return onPlatform;
             }
             // Throws when the stored value is not a T, and the indexer throws KeyNotFoundException
             // for a missing key.

@@ -37,7 +37,7 @@ namespace ESelf.Views.Request
                             return;
 
             // By default the outgoing view is the topmost child, the panel currently shown.
-            View hideView = contentPresenter.Children.Last() as View;
+            View hideView = contentPresenter.Children.Last();
             View displayView = new ContentView();
             if (_vm.States.IsListView)
             {
@@ -48,8 +48,8 @@ namespace ESelf.Views.Request
 
                 // Returning to the list slides the list (index 0) back in and the current panel
                 // (index 1) out.
-                displayView = contentPresenter.Children[0] as View;
-                hideView = contentPresenter.Children[1] as View;
+                displayView = contentPresenter.Children[0];
+                hideView = contentPresenter.Children[1];
             }
 
             if (_vm.States.IsCreationMode)
