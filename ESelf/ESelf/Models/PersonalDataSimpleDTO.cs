@@ -1,58 +1,24 @@
 namespace ESelf.Models
 {
-    public static class PersonalDataSimpleDTOFactory
+    public class PersonalDataSimpleDTO
     {
-        /// <summary>
-        /// ShippingAddress must be non-null, or building the address throws NullReferenceException.
-        /// Country is always pl-PL, whatever the profile holds.
-        /// </summary>
-        public static PersonalDataSimpleDTO Create(UserProfile profile)
-        {
-            return new PersonalDataSimpleDTO
-            {
-                DeliverAddress = new DeliveryAddressSimpleDTO
-                {
-                    BuildingNumber = profile.ShippingAddress.BuildingNumber,
-                    ApartmentNumber = profile.ShippingAddress.ApartmentNumber,
-                    PostCode = profile.ShippingAddress.PostalCode,
-                    City = profile.ShippingAddress.City,
-                    Street = profile.ShippingAddress.Street,
-                    Id = profile.ShippingAddress.Id
-                },
-                Id = profile.Id,
-                FirstName = profile.FirstName,
-                LastName = profile.LastName,
-                Email = profile.Email,
-                PhoneNumber = profile.PhoneNumber,
-                Name = profile.ProfileName,
-                Country = "pl-PL"
-            };
-        }
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string Email { get; set; }
+        public string PhoneNumber { get; set; }
+        public string Country { get; set; }
+        public DeliveryAddressSimpleDTO DeliverAddress { get; set; }
     }
 
-    public static class ProfileSimpleDTOFactory
+    public class DeliveryAddressSimpleDTO
     {
-        /// <summary>
-        /// Flattens the shipping address into the same object as the profile fields. Only the
-        /// profile Id is kept; ShippingAddress.Id is not copied.
-        /// </summary>
-        public static ProfileSimpleDTO Create(UserProfile profile)
-        {
-            return new ProfileSimpleDTO
-            {
-                BuildingNumber = profile.ShippingAddress.BuildingNumber,
-                ApartmentNumber = profile.ShippingAddress.ApartmentNumber,
-                PostCode = profile.ShippingAddress.PostalCode,
-                City = profile.ShippingAddress.City,
-                Street = profile.ShippingAddress.Street,
-                Id = profile.Id,
-                FirstName = profile.FirstName,
-                LastName = profile.LastName,
-                Email = profile.Email,
-                PhoneNumber = profile.PhoneNumber,
-                Name = profile.ProfileName,
-                Country = "pl-PL"
-            };
-        }
+        public int Id { get; set; }
+        public string City { get; set; }
+        public string PostCode { get; set; }
+        public string Street { get; set; }
+        public string BuildingNumber { get; set; }
+        public string ApartmentNumber { get; set; }
     }
 }
