@@ -65,7 +65,7 @@ namespace ESelf.ViewModels.Request
         public ICommand NavigationPopToRootCommand { get; }
 
 
-        public ProfileSelectionViewModel(ContentView view, ITransactionRequestDTO idto)
+        public ProfileSelectionViewModel(ContentView view, ITransactionRequestDTO dto)
         {
             // The child view models are rebuilt on every state flag change, and a single mode
             // switch raises several of them.

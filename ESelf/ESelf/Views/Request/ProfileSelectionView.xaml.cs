@@ -21,9 +21,9 @@ namespace ESelf.Views.Request
             indicatorView.IndicatorTemplate = CreateIndicatorTemplate();
         }
 
-        public ProfileSelectionView(Models.ITransactionRequestDTO idto) : this()
+        public ProfileSelectionView(Models.ITransactionRequestDTO dto) : this()
         {
-            BindingContext = _vm = new ProfileSelectionViewModel(this, idto);
+            BindingContext = _vm = new ProfileSelectionViewModel(this, dto);
             _vm.States.PropertyChanged += States;
         }
 
